@@ -1,0 +1,64 @@
+/// <summary>
+/// Members take implicit values in declaration order, so inserting or reordering entries shifts
+/// every later value and breaks anything stored or mapped by number.
+/// </summary>
+public enum Achievement 
+{
+	ARCADE_1_1,
+	ARCADE_1_2,
+	ARCADE_1_3,
+	ARCADE_1_4,
+	ARCADE_1,
+
+	ARCADE_2_1,
+	ARCADE_2_2,
+	ARCADE_2_3,
+	ARCADE_2_4,
+	ARCADE_2_5,
+	ARCADE_2,
+
+	BOSS_1_1,
+	BOSS_1_2,
+	BOSS_1_3,
+	BOSS_1_4,
+	BOSS_1,
+
+	BOSS_2_1,
+	BOSS_2_2,
+	BOSS_2_3,
+	BOSS_2,
+
+	SURVIVAL_5,
+	SURVIVAL_10,
+	SURVIVAL_30,
+	SURVIVAL_120,
+	SURVIVAL_L,
+	SURVIVAL_1M,
+	SURVIVAL_10M,
+
+	CHALLENGE_10,
+	CHALLENGE_15,
+	CHALLENGE_20,
+	CHALLENGE,
+
+	DEATHMATCH_5,
+	DEATHMATCH_10,
+	DEATHMATCH_100,
+	DEATHMATCH_100K,
+	DEATHMATCH_1000K,
+	DEATHMATCH_DOM1,
+	DEATHMATCH_DOM5,
+	DEATHMATCH_DOM8,
+	DEATHMATCH_DOM50,
+	DEATHMATCH_REV1,
+	DEATHMATCH_REV5,
+	DEATHMATCH_REV8,
+	DEATHMATCH_REV50,
+	DEATHMATCH_5K,
+	DEATHMATCH_10K,
+	DEATHMATCH_0D,
+	DEATHMATCH_0K,
+	DEATHMATCH_3UP,
+	DEATHMATCH_FB,
+	DEATHMATCH_FB50,
+}
