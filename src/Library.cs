@@ -42,6 +42,15 @@ public class Library : MonoBehaviour {
     /// </summary>
     public enum Locale { EN, ES, RU }
 
+    /// <summary>
+    /// The lobby's names for Library.control's values: KEYS is MOUSE and XBOX is GAMEPAD.
+    /// </summary>
+    public static class Control
+    {
+        public const int KEYS = MOUSE;
+        public const int XBOX = GAMEPAD;
+    }
+
     //Ships
     public static int ship = TAURUS;
     public static string playerName = string.Empty;

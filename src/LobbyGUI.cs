@@ -55,6 +55,10 @@ public class LobbyGUI : Photon.MonoBehaviour {
 		state = "joined lobby";
 	}
 	
+	void OnReceivedRoomListUpdate() {
+		CheckRooms();
+	}
+	
 	void OnPhotonJoinRoomFailed() {
 		state = "room error";
 	}

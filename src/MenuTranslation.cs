@@ -116,7 +116,7 @@ public class MenuTranslation
         MENUS_ES.Add("DAMAGE TAKEN", "DAÑO RECIBIDO");
 
         MENUS_ES.Add("Unlock", "Desbloquear");
-        MENUS_ES.Add("CURREENT", "ACTUAL");
+        MENUS_ES.Add("CURRENT", "ACTUAL");
     }
 
     private void Update()

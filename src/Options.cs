@@ -75,7 +75,7 @@ public class Options
     }
 
     // Only lets the options file resolve to the game's own types and plain values.
-    private sealed class OptionsBinder : SerializationBinder
+    internal sealed class OptionsBinder : SerializationBinder
     {
         public override System.Type BindToType(string assemblyName, string typeName) {
             System.Type type = System.Type.GetType(typeName + ", " + assemblyName);

@@ -17,7 +17,7 @@ public class TextMeshTranslator : MonoBehaviour
     {
         // Only the first listed word found is replaced in a frame. Later words are reached on
         // later frames, and only once the earlier word no longer matches.
-        if (Library.locale != Languages.ENG)
+        if (Library.locale != Library.Locale.EN)
         {
             // The frame that creates the translation does not translate; translation starts on the
             // next frame.

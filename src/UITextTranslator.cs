@@ -15,7 +15,7 @@ public class UITextTranslator : MonoBehaviour
     {
         // The whole text is re-translated every frame. The frame that creates the translation
         // skips translating.
-        if (Library.locale != Languages.ENG)
+        if (Library.locale != Library.Locale.EN)
         {
             if (Library.translation == null)
                 Library.translation = new MenuTranslation();

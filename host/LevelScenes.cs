@@ -1,0 +1,9 @@
+namespace GameHost
+{
+    public static class LevelScenes
+    {
+        public static void Register()
+        {
+        }
+    }
+}

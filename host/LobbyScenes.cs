@@ -1,0 +1,9 @@
+namespace GameHost
+{
+    public static class LobbyScenes
+    {
+        public static void Register()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace GameHost
+{
+    public static class MenuScenes
+    {
+        public static void Register()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace GameHost
+{
+    public static class Prefabs
+    {
+        public static void Register()
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// The host plays the Unity player's part: it builds the scenes and prefabs the scripts expect,
+// runs the engine loop a frame at a time, and reads its commands from standard input.
+using System;
+using System.IO;
+
+namespace GameHost
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Player player = new Player(Console.Out);
+            player.Boot(args.Length > 0 ? args[0] : "00_Splash");
+            string line;
+            while (!player.Quit && (line = Console.In.ReadLine()) != null)
+            {
+                player.Execute(line);
+            }
+            return 0;
+        }
+    }
+}

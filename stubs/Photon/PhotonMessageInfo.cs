@@ -1,0 +1,9 @@
+// Stand-in for Photon PUN's PhotonMessageInfo: the details that come with a serialized view or an
+// RPC. The in-process game server (not the real network) has no remote sender to describe.
+
+/// <summary>
+/// Passed to OnPhotonSerializeView, and to an RPC method whose last parameter asks for it.
+/// </summary>
+public struct PhotonMessageInfo
+{
+}

@@ -1,0 +1,79 @@
+// Stand-in for Photon PUN's Room: the room this client is in (PhotonNetwork.room), kept by the
+// in-process game server (PhotonServer), not the real network.
+using System.Collections;
+
+/// <summary>
+/// A room on the stand-in server. Its settable properties change the server's room at once, and
+/// a change the lobby can see sends OnReceivedRoomListUpdate.
+/// </summary>
+public class Room : RoomInfo
+{
+    internal Room(string name, int maxPlayers, bool open, bool visible, bool createdHere)
+        : base(name, 1, maxPlayers, open, visible, null)
+    {
+        CreatedHere = createdHere;
+    }
+
+    /// <summary>True when this client created the room and so is its master client.</summary>
+    internal bool CreatedHere { get; private set; }
+
+    /// <summary>Whether players may join. Closing it keeps newcomers out.</summary>
+    public new bool open
+    {
+        get { return roomOpen; }
+        set
+        {
+            if (roomOpen != value)
+            {
+                roomOpen = value;
+                PhotonServer.RoomListChanged();
+            }
+        }
+    }
+
+    /// <summary>Whether the lobby lists the room.</summary>
+    public new bool visible
+    {
+        get { return roomVisible; }
+        set
+        {
+            if (roomVisible != value)
+            {
+                roomVisible = value;
+                PhotonServer.RoomListChanged();
+            }
+        }
+    }
+
+    /// <summary>How many players the room takes; 0 means no limit.</summary>
+    public new int maxPlayers
+    {
+        get { return roomMaxPlayers; }
+        set
+        {
+            if (roomMaxPlayers != value)
+            {
+                roomMaxPlayers = value;
+                PhotonServer.RoomListChanged();
+            }
+        }
+    }
+
+    /// <summary>True when no more players fit.</summary>
+    internal bool IsFull
+    {
+        get { return roomMaxPlayers > 0 && roomPlayerCount >= roomMaxPlayers; }
+    }
+
+    /// <summary>One more player is in.</summary>
+    internal void AddPlayer()
+    {
+        roomPlayerCount++;
+    }
+
+    /// <summary>The copy the lobby list hands out.</summary>
+    internal RoomInfo Snapshot()
+    {
+        return new RoomInfo(roomName, roomPlayerCount, roomMaxPlayers, roomOpen, roomVisible, roomProperties);
+    }
+}
