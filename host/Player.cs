@@ -218,6 +218,11 @@ namespace GameHost
                 {
                     output.WriteLine("text " + go.name + ": \"" + Escape(uiText.text) + "\" " + ColorName(uiText.color));
                 }
+                Image image = go.GetComponent<Image>();
+                if (image != null && image.enabled)
+                {
+                    output.WriteLine("image " + go.name + ": on");
+                }
                 Renderer renderer = go.GetComponent<Renderer>();
                 if (renderer != null)
                 {

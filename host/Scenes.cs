@@ -9,6 +9,7 @@ namespace GameHost
             MenuScenes.Register();
             LevelScenes.Register();
             LobbyScenes.Register();
+            SelectionScenes.Register();
         }
     }
 }

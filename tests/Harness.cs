@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using GameHost;
 using UnityEngine;
 using Xunit;
@@ -72,7 +73,12 @@ namespace Game.Tests
                 }
                 if (type.TypeInitializer != null)
                 {
-                    type.TypeInitializer.Invoke(null, null);
+                    // Reflection no longer reruns a type initializer on .NET 10; a call from IL does.
+                    DynamicMethod rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, type.Module, true);
+                    ILGenerator il = rerun.GetILGenerator();
+                    il.Emit(OpCodes.Call, type.TypeInitializer);
+                    il.Emit(OpCodes.Ret);
+                    rerun.Invoke(null, null);
                 }
             }
         }

@@ -1,6 +1,6 @@
 // Stand-in for Photon PUN's message delivery: how the in-process game server (not the real
-// network) calls the callbacks (OnJoinedLobby, OnJoinedRoom...) on every script and the [RPC]
-// methods on a PhotonView's object.
+// network) sends its callbacks (OnJoinedLobby, OnJoinedRoom...) to every script and calls the
+// [RPC] methods on a PhotonView's object.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,7 +9,8 @@ using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 /// <summary>
-/// Reflection calls into the game's scripts, private methods included, as Unity's messages are.
+/// Calls into the game's scripts: callbacks as Unity messages, RPCs by reflection (private
+/// methods included, as Unity's messages are).
 /// </summary>
 internal static class PhotonDispatch
 {
@@ -23,22 +24,26 @@ internal static class PhotonDispatch
     }
 
     /// <summary>
-    /// Calls the parameterless method methodName on every live script that declares one, the way
-    /// PUN sends its callbacks. Scripts without it are skipped.
+    /// Sends the message methodName to every live script, the way PUN sends its callbacks: one
+    /// SendMessage (no receiver required) per GameObject that has a live script, so each script
+    /// gets it once and an exception in one is logged as Unity does without stopping the rest.
     /// </summary>
     internal static void Broadcast(string methodName)
     {
-        UnityEngine.MonoBehaviour[] scripts = UnityEngine.Object.FindObjectsOfType<UnityEngine.MonoBehaviour>();
-        foreach (UnityEngine.MonoBehaviour script in scripts)
+        List<GameObject> receivers = new List<GameObject>();
+        HashSet<GameObject> seen = new HashSet<GameObject>();
+        foreach (UnityEngine.MonoBehaviour script in UnityEngine.Object.FindObjectsOfType<UnityEngine.MonoBehaviour>())
         {
-            if (script == null)
+            if (script != null && seen.Add(script.gameObject))
             {
-                continue;
+                receivers.Add(script.gameObject);
             }
-            MethodInfo method = FindMessage(script.GetType(), methodName);
-            if (method != null)
+        }
+        foreach (GameObject receiver in receivers)
+        {
+            if (receiver != null)
             {
-                Invoke(method, script, new object[0]);
+                receiver.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
             }
         }
     }
@@ -75,24 +80,6 @@ internal static class PhotonDispatch
             LogError("PhotonView on \"" + target.name + "\" has no method \"" + methodName
                 + "\" marked with [RPC] that takes (" + DescribeArguments(parameters) + ").");
         }
-    }
-
-    /// <summary>
-    /// The parameterless method of that name on the most derived type that declares one.
-    /// </summary>
-    private static MethodInfo FindMessage(Type type, string methodName)
-    {
-        for (Type t = type; t != null && t != typeof(UnityEngine.MonoBehaviour); t = t.BaseType)
-        {
-            foreach (MethodInfo method in t.GetMethods(DeclaredInstance))
-            {
-                if (method.Name == methodName && method.GetParameters().Length == 0)
-                {
-                    return method;
-                }
-            }
-        }
-        return null;
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 // Stand-in for Photon PUN's Room: the room this client is in (PhotonNetwork.room), kept by the
 // in-process game server (PhotonServer), not the real network.
-using System.Collections;
 
 /// <summary>
 /// A room on the stand-in server. Its settable properties change the server's room at once, and
