@@ -38,6 +38,15 @@ namespace GameHost
             return Obj("Main Camera", parent, position, "MainCamera").AddComponent<Camera>();
         }
 
+        public static SphereCollider Trigger(GameObject go, float radius, Vector3 center = default(Vector3))
+        {
+            SphereCollider trigger = go.AddComponent<SphereCollider>();
+            trigger.isTrigger = true;
+            trigger.radius = radius;
+            trigger.center = center;
+            return trigger;
+        }
+
         /// <summary>Registers the object as a prefab for Resources.Load; it leaves the scene.</summary>
         public static GameObject Prefab(string name, GameObject go)
         {

@@ -1,7 +1,6 @@
 // The host plays the Unity player's part: it builds the scenes and prefabs the scripts expect,
 // runs the engine loop a frame at a time, and reads its commands from standard input.
 using System;
-using System.IO;
 
 namespace GameHost
 {
@@ -14,7 +13,14 @@ namespace GameHost
             string line;
             while (!player.Quit && (line = Console.In.ReadLine()) != null)
             {
-                player.Execute(line);
+                try
+                {
+                    player.Execute(line);
+                }
+                catch (Exception e) when (e is ArgumentException || e is FormatException)
+                {
+                    Console.Error.WriteLine("command refused: " + e.Message);
+                }
             }
             return 0;
         }

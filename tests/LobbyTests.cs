@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LobbyTests
+    {
+        private const string Lobby = "00_NetworkLobby";
+
+        /// <summary>Another player's master closes his room, as LobbyGUI's Go To Game does.</summary>
+        private static void Close(string room)
+        {
+            Type server = typeof(PhotonNetwork).Assembly.GetType("PhotonServer");
+            List<Room> rooms = (List<Room>)server.GetField("Rooms", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            rooms.Find(r => r.name == room).open = false;
+        }
+
+        private static int[] ButtonIds()
+        {
+            return UnityEngine.Object.FindObjectsOfType<RoomButton>().Select(b => b.id).OrderBy(i => i).ToArray();
+        }
+
+        /// <summary>This client opens a room and, as its master, takes it into the arena.</summary>
+        private static void ToArena(Harness h)
+        {
+            h.Run("frames 1\ngui Create Room\nframes 2\ngui Go To Game\nframes 2");
+        }
+
+        /// <summary>The shooter's id a shot keeps, private or public.</summary>
+        private static int ShotId(string ammo)
+        {
+            MonoBehaviour shot = GameObject.Find(ammo + "(Clone)").GetComponents<MonoBehaviour>().First(s => !(s is PhotonView));
+            return (int)shot.GetType().GetField("id", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(shot);
+        }
+
+        [Fact]
+        public void LobbyConnectsAndListsOtherPlayersRooms()
+        {
+            using (var h = new Harness(Lobby))
+            {
+                h.Run("frames 2\nroom Alpha 4\nroom Beta 2\nframes 1");
+                string shown = h.Show();
+                Assert.Contains("gui labels: JoinedLobby | Rooms Available : 2 | Alpha 1/4 | Beta 1/2 | Players Online : 2", shown);
+                Assert.Contains("gui buttons: Create Room | Join Game | Gamepad", shown);
+                Assert.Contains("gui fields: Player Name | Room Name", shown);
+                Assert.Contains("text Back To Main Menu: \"Back To Main Menu\" yellow", shown);
+            }
+        }
+
+        [Fact]
+        public void CreatedRoomMakesThisClientMasterWhoStartsTheArena()
+        {
+            using (var h = new Harness(Lobby))
+            {
+                h.Run("frames 1\nfield 0 Ann\nfield 1 Mine\ngui Create Room\nframes 2");
+                string shown = h.Show();
+                Assert.Contains("gui labels: Joined | Current Players : 1", shown);
+                Assert.Contains("gui buttons: Go To Game", shown);
+                Assert.Equal(1, Library.playerID);
+                Assert.Equal("Ann", Library.playerName);
+                Assert.True(Library.network);
+
+                h.Run("gui Go To Game\nframes 2");
+                Assert.Contains("scene 04_Arena", h.Show());
+                Assert.False(PhotonNetwork.room.open);
+                Assert.Equal("Mine", Library.roomName);
+            }
+        }
+
+        [Fact]
+        public void JoiningAnotherPlayersRoomWaitsForItsMaster()
+        {
+            using (var h = new Harness(Lobby))
+            {
+                h.Run("frames 1\nroom Alpha 4\nfield 1 Alpha\ngui Join Game\nframes 2");
+                string shown = h.Show();
+                Assert.Contains("gui labels: Joined | Current Players : 2 | Waiting for Master", shown);
+                Assert.DoesNotContain("Go To Game", shown);
+                Assert.Equal(2, Library.playerID);
+            }
+        }
+
+        [Theory]
+        [InlineData("Nowhere")]
+        [InlineData("Closed")]
+        [InlineData("Full")]
+        public void JoinIsRefusedForAnAbsentClosedOrFullRoom(string room)
+        {
+            using (var h = new Harness(Lobby))
+            {
+                h.Run("frames 1\nroom Closed 4\nroom Full 1");
+                Close("Closed");
+                h.Run("field 1 " + room + "\ngui Join Game\nframes 2");
+                string shown = h.Show();
+                Assert.Contains("gui labels: JoinedLobby | Could not join room, try to create one first | Rooms Available : 2", shown);
+                Assert.Contains("gui buttons: Create Room | Join Game | Gamepad", shown);
+                Assert.False(Library.network);
+                Assert.Null(PhotonNetwork.room);
+            }
+        }
+
+        [Fact]
+        public void ControlButtonNamesAndSwitchesToTheOtherScheme()
+        {
+            using (var h = new Harness(Lobby))
+            {
+                h.Run("frames 1\ngui Gamepad\nframes 2");
+                Assert.Equal(Library.Control.XBOX, Library.control);
+                Assert.Contains("gui buttons: Create Room | Join Game | Mouse", h.Show());
+
+                h.Run("gui Mouse\nframes 1");
+                Assert.Equal(Library.Control.KEYS, Library.control);
+            }
+        }
+
+        [Fact]
+        public void RoomButtonsFollowTheOpenRoomsOfTheGameType()
+        {
+            using (var h = new Harness(Lobby))
+            {
+                h.Run("frames 1\nroom Alpha 4\nroom Beta 4\nroom Gamma 4\nframes 1");
+                Assert.Equal(new[] { 0, 1, 2 }, ButtonIds());
+
+                Close("Beta");
+                h.Run("frames 1");
+                Assert.Equal(new[] { 0, 1 }, ButtonIds());
+                Assert.Equal(2, h.Show().Split('\n').Count(l => l.StartsWith("renderer MenuRoomButton(Clone)")));
+
+                Library.gamemode = "Race";
+                h.Run("room Delta 4\nframes 1");
+                Assert.Empty(ButtonIds());
+            }
+        }
+    
+        [Theory]
+        [InlineData(1, "AmmoTorpedo")]
+        [InlineData(2, "AmmoRailGun")]
+        [InlineData(3, "AmmoMIRV")]
+        public void ArenaWeaponsSpawnNetworkedShotsCarryingTheShootersId(int ship, string ammo)
+        {
+            using (var h = new Harness(Lobby))
+            {
+                Library.ship = ship;
+                ToArena(h);
+                Assert.Contains("scene 04_Arena", h.Show());
+                GameHost.Build.Obj("Target", null, new Vector3(0, 0, 150), "Bot").AddComponent<Bot>().gameObject.AddComponent<SphereCollider>().radius = 2;
+                h.Run("key Mouse1 1\nframes 70\nkey Mouse1 0\nframes 1");
+                Assert.True(Library.network);
+                Assert.Equal(1, ShotId(ammo));
+            }
+        }
+
+        [Fact]
+        public void AnotherPlayersShotDamagesOurShipByRpc()
+        {
+            using (var h = new Harness(Lobby))
+            {
+                ToArena(h);
+                GameObject shot = PhotonNetwork.Instantiate("AmmoVulcan", Vector3.zero, Quaternion.identity, 0);
+                shot.GetComponent<PhotonView>().RPC("SetID", PhotonTargets.AllBuffered, 2);
+                h.Run("frames 1");
+                Assert.Contains("player: hp 95/100", h.Show());
+            }
+        }
+
+        [Fact]
+        public void RpcRunsOnlyAMethodMarkedRpc()
+        {
+            using (var h = new Harness(Lobby))
+            {
+                ToArena(h);
+                // Proyectile's Die is a plain method, Missile's is an [RPC].
+                PhotonNetwork.Instantiate("AmmoRailGun", new Vector3(0, 100, 0), Quaternion.identity, 0).GetComponent<PhotonView>().RPC("Die", PhotonTargets.All);
+                PhotonNetwork.Instantiate("AmmoMIRV", new Vector3(0, -100, 0), Quaternion.identity, 0).GetComponent<PhotonView>().RPC("Die", PhotonTargets.All);
+                h.Run("frames 1");
+                string shown = h.Show();
+                Assert.Contains("renderer AmmoRailGun(Clone)", shown);
+                Assert.DoesNotContain("renderer EffectBlast(Clone)", shown);
+                Assert.Contains("renderer EffectBigBlast(Clone)", shown);
+            }
+        }
+    }
+}
