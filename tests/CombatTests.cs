@@ -204,7 +204,7 @@ namespace Game.Tests
             using (Harness h = Fight(0, "01_Arcade_02_01"))
             {
                 GameObject shot = GameHost.Build.Obj("Beacon Target", null, new Vector3(0, 0, 40));
-                GameHost.Prefabs.Trigger(shot, 5);
+                GameHost.Build.Trigger(shot, 5);
                 shot.AddComponent<ParticleSystem>();
                 BeaconTarget target = shot.AddComponent<BeaconTarget>();
                 target.markers = new GameObject[0];
