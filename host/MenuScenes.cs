@@ -85,6 +85,7 @@ namespace GameHost
             GameObject close = Build.Obj("Resolution Back", resolution.overlay);
             close.AddComponent<Button>();
             close.AddComponent<Text>().text = "Back";
+            close.AddComponent<UITextTranslator>();
             resolution.overlay.SetActive(false);
             resolution.eventSystem = Build.Obj("EventSystem").AddComponent<EventSystem>();
             resolution.eventSystem.firstSelectedGameObject = close;

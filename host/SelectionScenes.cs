@@ -32,6 +32,7 @@ namespace GameHost
             SelectionGoToGame back = Entry<SelectionGoToGame>("Back", screen);
             back.text = back.GetComponent<TextMesh>();
             back.camera = screen;
+            back.gameObject.AddComponent<TextMeshTranslator>();
             for (int i = 0; i < PlayerRig.ShipNames.Length; i++)
             {
                 SelectionArrow arrow = Build.Obj(PlayerRig.ShipNames[i], null, new Vector3(i * 100, 0, 0)).AddComponent<SelectionArrow>();
@@ -67,6 +68,7 @@ namespace GameHost
             ShipGallery back = Entry<ShipGallery>("Back", screen);
             back.text = back.GetComponent<TextMesh>();
             back.camera = screen;
+            back.gameObject.AddComponent<TextMeshTranslator>();
             back.ships = new GameObject[0];
         }
 

@@ -13,11 +13,11 @@ public class CustomizeControlsMenu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Loads the prefab only on first use and reuses the instance afterward; ReferenceEquals
-	/// ignores Unity's destroyed-object null check.
+	/// Loads the prefab on first use and again once the instance went with its scene; a live
+	/// instance is reused.
 	/// </summary>
 	public static void ShowControlMenu(){
-		if (object.ReferenceEquals(controlMenu, null)) {
+		if (controlMenu == null) {
 			GameObject instance = (GameObject) Instantiate(Resources.Load ("UICustomizeControlsMenu"));
 			controlMenu = instance.GetComponent<CustomizeControlsMenu>();
 		}

@@ -60,7 +60,7 @@ public class MainMenuButton : MonoBehaviour
         res = Screen.currentResolution;
         candidateLocale = Library.locale;
         // The control layout is created once and shared; later menus reuse the existing instance.
-        if (ControlLayout.layout == null)
+        if (ReferenceEquals(ControlLayout.layout, null))
         {
             GameObject layoutGameObject 
                 = (GameObject)Instantiate(Resources.Load("UIMouseControl"), Vector3.zero, Quaternion.identity);

@@ -9,9 +9,9 @@ public class MenuManager
     public const int INDEX_EXIT_TO_DESKTOP = 103;
     public const int INDEX_CONFIRM_YES = 109;
     public const int INDEX_CONFIRM_NO = 110;
-    // The pause menu's confirm dialog uses the same Yes and No cases.
-    public const int INDEX_CONTEXT_CONFIRM_YES = INDEX_CONFIRM_YES;
-    public const int INDEX_CONTEXT_CONFIRM_NO = INDEX_CONFIRM_NO;
+    // No entry uses these, so after Cancel in the pause menu's confirm dialog the selection snaps back to Resume.
+    public const int INDEX_CONTEXT_CONFIRM_YES = 111;
+    public const int INDEX_CONTEXT_CONFIRM_NO = 112;
     // "Back To Main Menu": leaves the lobby for the main menu.
     public const int INDEX_CANCEL_JOIN_MATCH = 223;
 }

@@ -347,6 +347,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CancelInThePauseConfirmHighlightsResumeAgain()
+        {
+            using (Harness h = new Harness("01_Arcade_01_01"))
+            {
+                h.Run("frames 2\nkey Escape 1\nframes 1\nkey Escape 0\nframes 1\nclick \"Exit To Desktop\"\nframes 1\nclick Cancel\nframes 2");
+                Assert.Contains("text Resume Game: \"Resume Game\" yellow", h.Show());
+            }
+        }
+
+        [Fact]
         public void RailHoldsSpeedSpawnsRoundThePlayerAndItsDestroyerZoneKillsBots()
         {
             using (Harness h = new Harness("01_Arcade_01_02"))

@@ -132,6 +132,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CustomizeControlsShowsAgainAfterItsSceneWasLeft()
+        {
+            using (Harness h = new Harness("00_MainMenu"))
+            {
+                h.Run("frames 1\nclick \"Customize Controls\"\nframes 1\ncall \"UICustomizeControlsMenu(Clone)\" HideControlMenu\nclick Credits\nframes 2\n" + Tap("axis Pause 1", 2) + "\nclick \"Customize Controls\"\nframes 1");
+                Assert.Equal("00_MainMenu", Application.loadedLevelName);
+                Assert.Contains("renderer Canvas: on", h.Show());
+            }
+        }
+
+        [Fact]
+        public void LayoutScreenRebindingStaysActiveInTheMenu()
+        {
+            using (Harness h = new Harness("00_MainMenu"))
+            {
+                h.Run("frames 1\nclick \"CONTROL LAYOUT\"\nframes 2\ncall SetControlLayout RequestChange 10\nframes 31\n" + Tap("key K 1", 1) + "\ncall SetControlLayout BackToMainMenu\nframes 2\n" + Tap("key K 1", 60));
+                Assert.Contains("text Challenge Mode: \"Challenge Mode\" yellow", h.Show());
+            }
+        }
+
+        [Fact]
+        public void FixedLabelsFollowTheChosenLanguage()
+        {
+            using (Harness h = new Harness("00_MainMenu"))
+            {
+                h.Run("frames 1\nclick Language\nclick \"Back 98\"\nframes 1\nclick Resolution\nframes 2");
+                Assert.Contains("text Resolution Back: \"Atrás\"", h.Show());
+                h.Run("call Resolution HideOverlay\nclick \"Ship Gallery\"\nframes 2");
+                Assert.Contains("text Back: \"Atrás\"", h.Show());
+            }
+        }
+
+        [Fact]
         public void ControlLayoutScreenRebindsSwitchesAndReturns()
         {
             using (Harness h = new Harness("00_MainMenu"))
@@ -169,7 +202,7 @@ namespace Game.Tests
             {
                 h.Run("frames 1\n" + string.Format(Rebind, "F") + "call SetControlLayout ChangeLayout \"Custom Gamepad\"\ncall SetControlLayout ReloadLayoutUI false\n"
                     + string.Format(Rebind, "G") + "call SetControlLayout SaveLayouts\ncall SetControlLayout BackToMainMenu\nframes 2\nclick \"CONTROL LAYOUT\"\nframes 2");
-                Assert.Contains("text Fire1: \"Mouse0\"", h.Show());
+                Assert.Contains("text Fire1: \"G\"", h.Show());
                 h.Run("call SetControlLayout SetLayout \"Custom Mouse & KB\" true true\nframes 1");
                 Assert.Contains("text Fire1: \"F\"", h.Show());
                 h.Run("call SetControlLayout SetLayout \"Custom Gamepad\" false true\nframes 1");
