@@ -44,6 +44,7 @@ public class Arcade : MonoBehaviour
     private float time;
     private bool pauseAxisInUse;
     private float localScore;
+    private bool globalScoreAdded;
 
     private int subBriefingIndex;
     private string[][] briefings;
@@ -794,10 +795,10 @@ public class Arcade : MonoBehaviour
     }
  
     /// <summary>
-    /// Called every frame on the tally screen. On the first call localScore is 0: it saves the raw
-    /// points, adds the final score into the global score and posts it once to the leaderboard.
+    /// Called every frame on the tally screen. The first call saves the raw points, adds the final
+    /// score into the global score and posts it once to the leaderboard.
     /// Later calls drain the time, then damage, then deaths counters step by step into localScore
-    /// for display. If the raw score was 0, the first-call block can run again.
+    /// for display.
     /// </summary>
     private void FormatGlobalScore()
     {
@@ -809,8 +810,9 @@ public class Arcade : MonoBehaviour
 
         Library.action = false;
 
-        if (localScore == 0)
+        if (!globalScoreAdded)
         {
+            globalScoreAdded = true;
             localScore = Library.localScore;
 
             // Final score = points + time*10 - damage*5 - deaths*1000. For example, 3000 + 20*10 -

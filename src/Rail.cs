@@ -50,6 +50,7 @@ public class Rail : MonoBehaviour {
 	private bool pauseAxisInUse = false;
 
 	private float localScore;
+	private bool globalScoreAdded;
 
 	public int campaign;
 	public int level;
@@ -428,9 +429,9 @@ public class Rail : MonoBehaviour {
 			contextMenuController = null;
 		}
 		Library.action = false;
-		// A localScore of 0 marks the first call. The final level total is computed here and added
-		// to the global score once.
-		if(localScore == 0) {
+		// On the first call the final level total is computed here and added to the global score once.
+		if(!globalScoreAdded) {
+			globalScoreAdded = true;
 			localScore = Library.localScore;
 			// Example: 500 points, timeScore 3, damageScore 8, deathScore 1 gives 500 + 30 - 40 -
 			// 1000 = -510.

@@ -277,6 +277,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TallyPassingThroughZeroAddsTheLevelTotalOnce()
+        {
+            using (Harness h = new Harness("01_Arcade_01_02"))
+            {
+                h.Run("frames 2");
+                Player.Damage(Player.hp);
+                h.Run("frames 600");
+                Clear(h, "Beacon 1");
+                Reach(h, "Beacon 2");
+                KillBots(h, 0);
+                int points = Library.localScore;
+                int total = points - 500 * 5 - 1000;
+                Assert.InRange(points, 1, 3499);
+                string shown = Show(h, "frames 600");
+                Assert.Contains("text Level Score: \"Points: " + total + "\"", shown);
+                Assert.Contains("text Global Score: \"Score: " + total + "\"", shown);
+            }
+        }
+
+        [Fact]
         public void ThreeLivesGiveTheLevelsAchievementNoDeathTheCampaignsAndTheBoardIsTheCampaigns()
         {
             string folder;
