@@ -52,6 +52,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LobbyWorksAgainAfterTheMenuAndTheLeftRoomCountsOnePlayerFewer()
+        {
+            using (var h = new Harness("00_MainMenu"))
+            {
+                h.Run("frames 1\nclick \"Death Match\"\nframes 2\nroom Alpha 4\nfield 1 Alpha\ngui Join Game\nframes 2\nclick \"Back To Main Menu\"\nframes 2\nclick \"Death Match\"\nframes 2");
+                string shown = h.Show();
+                Assert.Contains("gui labels: JoinedLobby | Rooms Available : 1 | Alpha 1/4", shown);
+                Assert.Contains("gui buttons: Create Room | Join Game", shown);
+            }
+        }
+
+        [Fact]
         public void CreatedRoomMakesThisClientMasterWhoStartsTheArena()
         {
             using (var h = new Harness(Lobby))

@@ -58,6 +58,26 @@ public static class PhotonNetwork
     }
 
     /// <summary>
+    /// Leaves the room the client is in (its player count drops; an empty room goes from the
+    /// server) and closes the connection: the state becomes Disconnected, so ConnectUsingSettings
+    /// connects again.
+    /// </summary>
+    public static void Disconnect()
+    {
+        Room left = PhotonServer.CurrentRoom;
+        if (left != null)
+        {
+            left.RemovePlayer();
+            if (left.playerCount == 0)
+            {
+                PhotonServer.Rooms.Remove(left);
+            }
+        }
+        PhotonServer.CurrentRoom = null;
+        PhotonServer.State = PeerState.Disconnected;
+    }
+
+    /// <summary>
     /// Creates a room and joins it as its master client (1 player). Every script gets
     /// OnCreatedRoom, OnJoinedRoom and then OnReceivedRoomListUpdate. A name already taken sends
     /// OnPhotonCreateRoomFailed instead; a null or empty name gets a generated one. The client must

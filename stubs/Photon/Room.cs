@@ -70,6 +70,12 @@ public class Room : RoomInfo
         roomPlayerCount++;
     }
 
+    /// <summary>One player fewer.</summary>
+    internal void RemovePlayer()
+    {
+        roomPlayerCount--;
+    }
+
     /// <summary>The copy the lobby list hands out.</summary>
     internal RoomInfo Snapshot()
     {
