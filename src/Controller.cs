@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player (tag and name "Player"). It steers, throttles and moves only while Library.active
-/// and Library.action; once destroyed it stays down for Library.TIMEOUT seconds of unpaused time.
+/// and Library.action; once destroyed it stays down for Library.TIMEOUT seconds of unpaused time,
+/// and for good once a level's last life is lost.
 /// </summary>
 public class Controller : MonoBehaviour {
 
@@ -65,7 +66,9 @@ public class Controller : MonoBehaviour {
     }
 
     private void Update () {
-        if (!Library.active && Library.action) {
+        // The hit that takes a level's last life leaves lifes at 0 for the game-over menu; the arena
+        // counts no lives, so there lifes only goes below 0.
+        if (!Library.active && Library.action && Library.lifes != 0) {
             timeout -= Time.deltaTime;
             if (timeout <= 0) {
                 timeout = 0;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The field that closes round a gauntlet. Its placed scale is the closed size; open, it is
-/// expansion times larger and hidden.
+/// expansion times larger and hidden. Closed, it keeps the player inside its shell (radius half
+/// its scale).
 /// </summary>
 public class IcoForceField : MonoBehaviour {
 
@@ -11,6 +12,7 @@ public class IcoForceField : MonoBehaviour {
 
     private Vector3 closedScale;
     private Vector3 targetScale;
+    private bool closed;
 
     // Starts open, before any level script can call in.
     private void Awake () {
@@ -22,15 +24,24 @@ public class IcoForceField : MonoBehaviour {
 
     private void Update () {
         transform.localScale = Vector3.Lerp(transform.localScale, targetScale, easing * Time.deltaTime);
+        GameObject player = closed ? GameObject.Find("Player") : null;
+        if (player == null)
+            return;
+        float radius = transform.localScale.x * 0.5f;
+        Vector3 offset = player.transform.position - transform.position;
+        if (offset.magnitude > radius)
+            player.transform.position = transform.position + offset.normalized * radius;
     }
 
     public void Collapse() {
         targetScale = closedScale;
+        closed = true;
         SetVisible(true);
     }
 
     public void Expand() {
         targetScale = closedScale * expansion;
+        closed = false;
         SetVisible(false);
     }
 

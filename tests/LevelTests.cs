@@ -191,6 +191,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClosedForceFieldHoldsThePlayerInTheGauntlet()
+        {
+            using (Harness h = new Harness("01_Arcade_01_01"))
+            {
+                h.Run("frames 2");
+                Vector3 beacon = GameObject.Find("Beacon 1").transform.position;
+                Reach(h, "Beacon 1");
+                h.Run("key W 1\nframes 600");
+                Assert.Equal(1, Library.progress);
+                Assert.InRange(Vector3.Distance(Player.transform.position, beacon), 0f, 102f);
+            }
+        }
+
+        [Fact]
+        public void AfterTheLastLifeThePlayerStaysDown()
+        {
+            using (Harness h = new Harness("01_Arcade_01_01"))
+            {
+                h.Run("frames 2");
+                Library.lifes = 1;
+                Player.Damage(Player.hp);
+                h.Run("frames 700");
+                Player.Damage(Player.hp);
+                string shown = Show(h, "frames 1");
+                Assert.Contains("state: lives 0 deaths 1", shown);
+                Assert.Contains("active False", shown);
+            }
+        }
+
+        [Fact]
         public void DeathAfterACheckpointRollsBackToItAndReopensTheNextBeacon()
         {
             using (Harness h = new Harness("01_Arcade_01_01"))
