@@ -21,7 +21,8 @@ namespace GameHost
         /// <summary>
         /// A beacon on the way along +z. With waves it is a gauntlet beacon (progress), reached in
         /// time seconds; waves are split by '|', a wave's sections by ',' ("BotLotus 3, BotHarasser 2").
-        /// Without waves it is a waypoint. With factory it is a BeaconFactory spawning those bots.
+        /// Without waves it is a waypoint. With factory it is a BeaconFactory spawning those bots; a
+        /// target is a BeaconTarget that the player's shots activate.
         /// </summary>
         private class Stop
         {
@@ -29,6 +30,7 @@ namespace GameHost
             public float time;
             public string waves;
             public string[] factory;
+            public bool target;
         }
 
         private class Row
@@ -63,6 +65,13 @@ namespace GameHost
             return At(z, 0, null);
         }
 
+        private static Stop Target(float z)
+        {
+            Stop stop = Waypoint(z);
+            stop.target = true;
+            return stop;
+        }
+
         // Levels are Briefings' [campaign][level] with at least gauntlets + 1 stages and Arcade's
         // levelAchievements[campaign][level]; boss levels have at most bossAchievements' bosses.
         private static readonly Row[] Rows =
@@ -81,13 +90,40 @@ namespace GameHost
             },
             new Row
             {
-                scene = "01_Arcade_01_03", kind = Kind.Arcade, campaign = 0, level = 2, last = true, board = "ARCADE_1", next = "01_Arcade_02_01",
+                scene = "01_Arcade_01_03", kind = Kind.Arcade, campaign = 0, level = 2, board = "ARCADE_1", next = "01_Arcade_01_04",
                 stops = new[] { At(300, 60, "BotDodecaMine 3, BotSpeedTower 1 | BotLotus 2"), Waypoint(600), At(900, 90, "BotHellWorm 1") }
             },
             new Row
             {
-                scene = "01_Arcade_02_01", kind = Kind.Arcade, campaign = 1, level = 0, first = true, last = true, board = "ARCADE_2", next = "00_MainMenu",
+                scene = "01_Arcade_01_04", kind = Kind.Arcade, campaign = 0, level = 3, last = true, board = "ARCADE_1", next = "01_Arcade_02_01",
+                stops = new[] { At(300, 60, "BotRorschach 2, BotBlueLotus 1 | BotAxiomCube 1"), Waypoint(600), At(900, 90, "BotAlbatros 2, BotHarasser 2") }
+            },
+            new Row
+            {
+                scene = "01_Arcade_02_01", kind = Kind.Arcade, campaign = 1, level = 0, first = true, board = "ARCADE_2", next = "01_Arcade_02_02",
                 stops = new[] { At(300, 60, "BotAxiomCube 2", "BotHarasser"), At(700, 60, "BotHive 1") }
+            },
+            new Row
+            {
+                scene = "01_Arcade_02_02", kind = Kind.Rail, campaign = 1, level = 1, board = "ARCADE_2", next = "01_Arcade_02_03",
+                stops = new[] { At(1500, 20, "BotRorschach 2"), At(4500, 40, "BotAlbatros 1, BotHarasser 2") },
+                destroyer = new Vector3(0, 0, -1000), destroyerRadius = 300
+            },
+            new Row
+            {
+                scene = "01_Arcade_02_03", kind = Kind.Arcade, campaign = 1, level = 2, board = "ARCADE_2", next = "01_Arcade_02_04",
+                stops = new[] { At(300, 60, "BotLotus 2, BotRorschach 2 | BotDodecaMine 3"), Target(500), At(800, 90, "BotAxiomPrism 1, BotSpeedTower 1") }
+            },
+            new Row
+            {
+                scene = "01_Arcade_02_04", kind = Kind.Rail, campaign = 1, level = 3, board = "ARCADE_2", next = "01_Arcade_02_05",
+                stops = new[] { At(1500, 20, "BotBlueLotus 2"), At(4500, 40, "BotSnake 1, BotHarasser 2") },
+                destroyer = new Vector3(0, 0, -1000), destroyerRadius = 300
+            },
+            new Row
+            {
+                scene = "01_Arcade_02_05", kind = Kind.Arcade, campaign = 1, level = 4, last = true, board = "ARCADE_2", next = "00_MainMenu",
+                stops = new[] { At(300, 60, "BotAlbatros 2 | BotAxiomCube 1, BotLotus 2"), Waypoint(600), At(900, 90, "BotHellWorm 1") }
             },
             new Row
             {
@@ -215,8 +251,9 @@ namespace GameHost
         }
 
         /// <summary>
-        /// A beacon with a marker, its trigger and particles. A BeaconFactory does not hide itself,
-        /// so it waits inactive with the marker colours Activate restores.
+        /// A beacon with a marker, its trigger and particles, and the marker colours Activate restores
+        /// (BeaconFactory and BeaconTarget keep none). A BeaconFactory does not hide itself, so it
+        /// waits inactive.
         /// </summary>
         private static Beacon MakeBeacon(Stop stop, string name, HeadingMarker heading)
         {
@@ -231,16 +268,20 @@ namespace GameHost
                 factory.botNames = stop.factory;
                 factory.botInstances = 2;
                 factory.distance = 100;
-                factory.originalColor = new Color[] { marker.material.GetColor("_Color") };
-                factory.originalEmissive = new Color[] { marker.material.GetColor("_Emission") };
                 go.SetActive(false);
                 beacon = factory;
+            }
+            else if (stop.target)
+            {
+                beacon = go.AddComponent<BeaconTarget>();
             }
             else
             {
                 beacon = go.AddComponent<BeaconNavigation>();
             }
             beacon.markers = new GameObject[] { marker.gameObject };
+            beacon.originalColor = new Color[] { marker.material.GetColor("_Color") };
+            beacon.originalEmissive = new Color[] { marker.material.GetColor("_Emission") };
             beacon.heading = heading;
             beacon.progress = stop.waves != null;
             return beacon;

@@ -201,19 +201,17 @@ namespace Game.Tests
         [Fact]
         public void BeaconsSpawnOrFadeAndTheDestroyerKillsWithoutScore()
         {
+            using (Harness h = Fight(0, "01_Arcade_02_03"))
+            {
+                Player.transform.position = new Vector3(0, 0, 300);
+                h.Run("frames 2");
+                Assert.Null(GameObject.Find("Beacon 3"));
+                h.Run("key Mouse0 1\nframes 30\nkey Mouse0 0\nframes 120");
+                Assert.Null(GameObject.Find("Beacon 2"));
+                Assert.NotNull(GameObject.Find("Beacon 3"));
+            }
             using (Harness h = Fight(0, "01_Arcade_02_01"))
             {
-                GameObject shot = GameHost.Build.Obj("Beacon Target", null, new Vector3(0, 0, 40));
-                GameHost.Build.Trigger(shot, 5);
-                shot.AddComponent<ParticleSystem>();
-                BeaconTarget target = shot.AddComponent<BeaconTarget>();
-                target.markers = new GameObject[0];
-                target.heading = Object.FindObjectOfType<HeadingMarker>();
-                h.Run("frames 1");
-                target.Activate();
-                h.Run("key Mouse0 1\nframes 30\nkey Mouse0 0\nframes 40");
-                Assert.True(target.heading.target == null && !shot.activeSelf);
-
                 Player.transform.position = new Vector3(0, 0, 300);
                 h.Run("frames 2");
                 Assert.Equal(2, Object.FindObjectsOfType<Harasser>().Length);

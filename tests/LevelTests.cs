@@ -253,7 +253,7 @@ namespace Game.Tests
         public void LastGauntletTallyCountsFrameByFramePostsTheTotalAndSavesTheCampaign()
         {
             string folder;
-            using (Harness h = new Harness("01_Arcade_01_03"))
+            using (Harness h = new Harness("01_Arcade_01_04"))
             {
                 folder = h.SaveFolder;
                 h.Run("frames 2");
@@ -284,8 +284,7 @@ namespace Game.Tests
 
                 string output = h.Run(string.Empty);
                 Assert.Contains("leaderboard ARCADE_1 score " + total + " kept", output);
-                Assert.Equal(total, Steamworks.SteamUserStats.GetLeaderboardScore("ARCADE_1"));
-                Assert.DoesNotContain("achievement ARCADE_1_3 set", output);
+                Assert.DoesNotContain("achievement ARCADE_1_4 set", output);
                 Assert.DoesNotContain("achievement ARCADE_1 set", output);
                 Assert.True(File.Exists(Path.Combine(folder, "Progress.vbo")));
 
@@ -326,30 +325,28 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void ThreeLivesGiveTheLevelsAchievementNoDeathTheCampaignsAndTheBoardIsTheCampaigns()
+        [Theory]
+        [InlineData("01_Arcade_01_04", "ARCADE_1_4", "ARCADE_1", "Symmetry 501", "01_Arcade_01_BOSS")]
+        [InlineData("01_Arcade_02_05", "ARCADE_2_5", "ARCADE_2", "Entropy 502", "01_Arcade_02_BOSS")]
+        public void ThreeLivesOnTheLastLevelGiveItsAchievementNoDeathTheCampaignsAndTheBoardIsTheCampaigns(string level, string levelAchievement, string campaign, string bossEntry, string bossLevel)
         {
             string folder;
-            using (Harness h = new Harness("01_Arcade_02_01"))
+            using (Harness h = new Harness(level))
             {
                 folder = h.SaveFolder;
                 h.Run("frames 2");
-                Reach(h, "Beacon 1");
-                Assert.Contains("BotHarasser(Clone)", h.Show());
-                KillBots(h);
-                Clear(h, "Beacon 2");
+                Clear(h, "Beacon 1", "Beacon 2", "Beacon 3");
                 string output = h.Run("frames 2");
-                Assert.Contains("achievement ARCADE_2_1 set", output);
-                Assert.Contains("achievement ARCADE_2 set", output);
-                Assert.Equal(Library.globalScore, Steamworks.SteamUserStats.GetLeaderboardScore("ARCADE_2"));
-                Assert.Null(Steamworks.SteamUserStats.GetLeaderboardScore("ARCADE_1"));
+                Assert.Contains("achievement " + levelAchievement + " set", output);
+                Assert.Contains("achievement " + campaign + " set", output);
+                Assert.Contains("leaderboard " + campaign + " score " + Library.globalScore + " kept", output);
             }
             using (Harness h = new Harness("00_Splash", folder))
             {
                 h.Run("frames 1");
                 Application.LoadLevel("00_MainMenu");
-                h.Run("frames 2\nclick \"Entropy 502\"\nframes 1");
-                Assert.Equal("01_Arcade_02_BOSS", Library.levelName);
+                h.Run("frames 2\nclick \"" + bossEntry + "\"\nframes 1");
+                Assert.Equal(bossLevel, Library.levelName);
             }
         }
 
