@@ -77,36 +77,11 @@ public class ControlLayout : MonoBehaviour
     }
 
     /// <summary>
-    /// Binds the key to the slot, adding the command and growing its key array as needed; new
-    /// slots in between stay KeyCode.None.
+    /// Binds the key to the slot of one of the layout's commands.
     /// </summary>
     public void Set(string command, int slot, KeyCode key)
     {
-        Command c = Find(command);
-        if (c == null)
-        {
-            c = new Command();
-            c.name = command;
-            c.keys = new KeyCode[slot + 1];
-            int count = commands == null ? 0 : commands.Length;
-            Command[] grown = new Command[count + 1];
-            if (commands != null)
-            {
-                System.Array.Copy(commands, grown, count);
-            }
-            grown[count] = c;
-            commands = grown;
-        }
-        if (c.keys == null)
-        {
-            c.keys = new KeyCode[slot + 1];
-        }
-        else if (c.keys.Length <= slot)
-        {
-            System.Array.Resize(ref c.keys, slot + 1);
-        }
-        c.keys[slot] = key;
-        UpdateDict();
+        Find(command).keys[slot] = key;
     }
 
     /// <summary>

@@ -45,8 +45,7 @@ public class Library : MonoBehaviour {
     /// <summary>
     /// The lobby's names for Library.control's values: KEYS is MOUSE and XBOX is GAMEPAD.
     /// </summary>
-    public static class Control
-    {
+    public static class Control {
         public const int KEYS = MOUSE;
         public const int XBOX = GAMEPAD;
     }

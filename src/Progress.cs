@@ -14,8 +14,7 @@ public class Progress
     public int purchasePoints;
     public bool[] unlockedShips;
 
-    public static void SaveProgress()
-    {
+    public static void SaveProgress() {
         Progress progress = new Progress();
         progress.arcadeProgress = Library.arcadeProgress;
         progress.challengeProgress = Library.challengeProgress;
@@ -35,10 +34,8 @@ public class Progress
     /// Returns false only when no file exists, leaving current progress untouched; a corrupt or
     /// rejected file throws from Deserialize instead.
     /// </summary>
-    public static bool LoadProgress()
-    {
-        if (File.Exists(Application.persistentDataPath + "/Progress.vbo"))
-        {
+    public static bool LoadProgress() {
+        if (File.Exists(Application.persistentDataPath + "/Progress.vbo")) {
             BinaryFormatter bf = new BinaryFormatter();
             // Without the binder the file could name any loadable type to be constructed.
             bf.Binder = new Options.OptionsBinder();
@@ -57,13 +54,11 @@ public class Progress
     }
 
     // Points and ships are kept in the one progress file, so each saves all of it.
-    public static void SavePurchasePoints()
-    {
+    public static void SavePurchasePoints() {
         SaveProgress();
     }
 
-    public static void SaveUnlockedShips()
-    {
+    public static void SaveUnlockedShips() {
         SaveProgress();
     }
 }

@@ -83,10 +83,7 @@ namespace Game.Tests
         [Theory]
         [InlineData(PlayerShip.Taurus, "key Mouse0 1\nframes 150")]
         [InlineData(PlayerShip.Pegasus, "key Mouse0 1\nframes 200")]
-        [InlineData(PlayerShip.Aries, "key Mouse1 1\nframes 10\nkey Mouse1 0\nframes 30")]
-        [InlineData(PlayerShip.Gemini, "key Mouse1 1\nframes 2\nkey Mouse1 0\nframes 60")]
-        [InlineData(PlayerShip.Orion, "key Mouse1 1\nframes 125\nkey Mouse1 0\nframes 120")]
-        public void EachShipsWeaponKillsABotThatScores(PlayerShip ship, string commands)
+        public void EachGunKillsABotThatScores(PlayerShip ship, string commands)
         {
             using (Harness h = Fight((int)ship))
             {

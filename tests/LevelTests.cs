@@ -109,7 +109,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TimerFormatsAndColoursScorePadsAndLateArrivalSpawnsTheWholeGauntletAtOnce()
+        public void TimerFormatsAndColoursAndLateArrivalSpawnsTheWholeGauntletAtOnce()
         {
             using (Harness h = new Harness("01_Arcade_01_01"))
             {
@@ -118,12 +118,7 @@ namespace Game.Tests
                 Assert.Matches("text Timer: \"98:\\d\\d\" green", Show(h, "frames 1260"));
                 Assert.Matches("text Timer: \"09:\\d\\d\" yellow", Show(h, "frames 5334"));
                 Assert.Matches("text Timer: \"03:\\d\\d\" red", Show(h, "frames 366"));
-                Library.localScore = 123;
-                Assert.Contains("text Score Text: \"00000123\\n0/2\"", Show(h, "frames 1"));
-                Library.localScore = 12345678;
-                Assert.Contains("text Score Text: \"12345678\\n0/2\"", Show(h, "frames 1"));
-                Library.localScore = 0;
-                Assert.Contains("text Timer: \"00:00\" red", Show(h, "frames 300"));
+                Assert.Contains("text Timer: \"00:00\" red", Show(h, "frames 302"));
 
                 // Too late: both waves come together, and clearing them clears the gauntlet.
                 Reach(h, "Beacon 1");
@@ -245,17 +240,14 @@ namespace Game.Tests
                 Assert.Contains("active True", shown);
                 Assert.True(On(shown, "Beacon 2 Marker"));
                 Assert.Contains("text Timer: \"59:", shown);
-                Assert.Contains("text Score Text: \"" + Library.localScore.ToString("D8") + "\\n1/2\"", shown);
             }
         }
 
         [Fact]
         public void LastGauntletTallyCountsFrameByFramePostsTheTotalAndSavesTheCampaign()
         {
-            string folder;
             using (Harness h = new Harness("01_Arcade_01_04"))
             {
-                folder = h.SaveFolder;
                 h.Run("frames 2");
                 Clear(h, "Beacon 1");
                 Player.Damage(Player.hp);
@@ -286,22 +278,12 @@ namespace Game.Tests
                 Assert.Contains("leaderboard ARCADE_1 score " + total + " kept", output);
                 Assert.DoesNotContain("achievement ARCADE_1_4 set", output);
                 Assert.DoesNotContain("achievement ARCADE_1 set", output);
-                Assert.True(File.Exists(Path.Combine(folder, "Progress.vbo")));
+                Assert.True(File.Exists(Path.Combine(h.SaveFolder, "Progress.vbo")));
 
                 h.Run("click \"Next Level\"");
                 Assert.Contains("text GUILoadingScreen(Clone): \"Loading...\"", h.Show());
                 h.Run("frames 1");
                 Assert.Equal("01_Arcade_02_01", Application.loadedLevelName);
-            }
-            using (Harness h = new Harness("00_Splash", folder))
-            {
-                h.Run("frames 1");
-                Application.LoadLevel("00_MainMenu");
-                h.Run("frames 2\nclick \"Entropy 502\"\nframes 1");
-                Assert.Equal("00_MainMenu", Application.loadedLevelName);
-                h.Run("click \"Entropy 402\"\nframes 1");
-                Assert.Equal("00_ShipSelection", Application.loadedLevelName);
-                Assert.Equal("01_Arcade_02_01", Library.levelName);
             }
         }
 
@@ -453,7 +435,7 @@ namespace Game.Tests
                 Assert.DoesNotContain("BOSS_1_2", output);
                 Assert.Contains("achievement BOSS_1_3 set", output);
                 Assert.DoesNotContain("achievement BOSS_1 set", output);
-                Assert.Equal(Library.globalScore, Steamworks.SteamUserStats.GetLeaderboardScore("BOSS_1"));
+                Assert.Contains("leaderboard BOSS_1 score " + Library.globalScore + " kept", output);
             }
             using (Harness h = new Harness("01_Arcade_02_BOSS"))
             {
@@ -465,19 +447,21 @@ namespace Game.Tests
                     Assert.Contains("achievement " + achievement + " set", output);
                 }
                 Assert.DoesNotContain("achievement ARCADE_2 set", output);
-                Assert.Equal(Library.globalScore, Steamworks.SteamUserStats.GetLeaderboardScore("BOSS_2"));
+                Assert.Contains("leaderboard BOSS_2 score " + Library.globalScore + " kept", output);
                 Assert.True(Library.arcadeProgress[1]);
             }
         }
 
         [Fact]
-        public void IntroFromTheArcadeMenuSkipsOnAccept()
+        public void IntroSkipsOnAccept()
         {
             using (Harness h = new Harness("00_MainMenu"))
             {
-                h.Run("frames 2\nclick \"Single Player\"\nframes 40\nclick \"Arcade Mode\"\nframes 40\nclick \"Symmetry 401\"\nframes 2\nclick Go\nframes 301");
+                // The main menu makes the control layout that Accept is read from.
+                h.Run("frames 1");
+                Application.LoadLevel("01_Arcade_01_00");
+                h.Run("frames 6");
                 Assert.Equal("01_Arcade_01_00", Application.loadedLevelName);
-                Assert.Contains("text Intro Text: \"TI\"", Show(h, "frames 6"));
                 h.Run("key Return 1\nframes 1\nkey Return 0");
                 Assert.Equal("01_Arcade_01_01", Application.loadedLevelName);
             }

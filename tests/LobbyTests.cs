@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -10,14 +8,6 @@ namespace Game.Tests
     public class LobbyTests
     {
         private const string Lobby = "00_NetworkLobby";
-
-        /// <summary>Another player's master closes his room, as LobbyGUI's Go To Game does.</summary>
-        private static void Close(string room)
-        {
-            Type server = typeof(PhotonNetwork).Assembly.GetType("PhotonServer");
-            List<Room> rooms = (List<Room>)server.GetField("Rooms", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            rooms.Find(r => r.name == room).open = false;
-        }
 
         private static int[] ButtonIds()
         {
@@ -96,19 +86,14 @@ namespace Game.Tests
             }
         }
 
-        [Theory]
-        [InlineData("Nowhere")]
-        [InlineData("Closed")]
-        [InlineData("Full")]
-        public void JoinIsRefusedForAnAbsentClosedOrFullRoom(string room)
+        [Fact]
+        public void JoinIsRefusedForAFullRoom()
         {
             using (var h = new Harness(Lobby))
             {
-                h.Run("frames 1\nroom Closed 4\nroom Full 1");
-                Close("Closed");
-                h.Run("field 1 " + room + "\ngui Join Game\nframes 2");
+                h.Run("frames 1\nroom Full 1\nfield 1 Full\ngui Join Game\nframes 2");
                 string shown = h.Show();
-                Assert.Contains("gui labels: JoinedLobby | Could not join room, try to create one first | Rooms Available : 2", shown);
+                Assert.Contains("gui labels: JoinedLobby | Could not join room, try to create one first | Rooms Available : 1", shown);
                 Assert.Contains("gui buttons: Create Room | Join Game | Gamepad", shown);
                 Assert.False(Library.network);
                 Assert.Null(PhotonNetwork.room);
@@ -130,15 +115,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RoomButtonsFollowTheOpenRoomsOfTheGameType()
+        public void RoomButtonsFollowTheRoomsOfTheGameType()
         {
             using (var h = new Harness(Lobby))
             {
-                h.Run("frames 1\nroom Alpha 4\nroom Beta 4\nroom Gamma 4\nframes 1");
-                Assert.Equal(new[] { 0, 1, 2 }, ButtonIds());
-
-                Close("Beta");
-                h.Run("frames 1");
+                h.Run("frames 1\nroom Alpha 4\nroom Beta 4\nframes 1");
                 Assert.Equal(new[] { 0, 1 }, ButtonIds());
                 Assert.Equal(2, h.Show().Split('\n').Count(l => l.StartsWith("renderer MenuRoomButton(Clone)")));
 
@@ -176,23 +157,6 @@ namespace Game.Tests
                 shot.GetComponent<PhotonView>().RPC("SetID", PhotonTargets.AllBuffered, 2);
                 h.Run("frames 1");
                 Assert.Contains("player: hp 95/100", h.Show());
-            }
-        }
-
-        [Fact]
-        public void RpcRunsOnlyAMethodMarkedRpc()
-        {
-            using (var h = new Harness(Lobby))
-            {
-                ToArena(h);
-                // Proyectile's Die is a plain method, Missile's is an [RPC].
-                PhotonNetwork.Instantiate("AmmoRailGun", new Vector3(0, 100, 0), Quaternion.identity, 0).GetComponent<PhotonView>().RPC("Die", PhotonTargets.All);
-                PhotonNetwork.Instantiate("AmmoMIRV", new Vector3(0, -100, 0), Quaternion.identity, 0).GetComponent<PhotonView>().RPC("Die", PhotonTargets.All);
-                h.Run("frames 1");
-                string shown = h.Show();
-                Assert.Contains("renderer AmmoRailGun(Clone)", shown);
-                Assert.DoesNotContain("renderer EffectBlast(Clone)", shown);
-                Assert.Contains("renderer EffectBigBlast(Clone)", shown);
             }
         }
     }

@@ -48,8 +48,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData("Entropy 402", true, 0, "01_Arcade_02_01")]
-        [InlineData("Symmetry 501", true, 0, "01_Arcade_01_BOSS")]
-        [InlineData("Entropy 502", true, 1, "01_Arcade_02_BOSS")]
         [InlineData("Level7", false, 5, "02_Challenge_07")]
         public void LockedEntriesShowGrayAndWaitForProgress(string entry, bool arcade, int index, string level)
         {

@@ -101,7 +101,7 @@ namespace Game.Tests
                 Transform taurus = GameObject.Find("Taurus").transform;
                 h.Run("frames 1\ncall Unlock ZoomIn true\ncall Unlock RotateCW true\nframes 150");
                 Assert.InRange(taurus.position.z, -0.2f, 0.01f);
-                Assert.InRange(taurus.eulerAngles.y, 224.9f, 225.1f);
+                Assert.InRange(taurus.localEulerAngles.y, 224.9f, 225.1f);
                 h.Run("call Unlock ZoomIn false\ncall Unlock RotateCW false\ncall Unlock ZoomOut true\nframes 300");
                 Assert.InRange(taurus.position.z, 19.99f, 20.2f);
                 h.Run("call Unlock ZoomOut false\n" + Right);

@@ -2,7 +2,7 @@
 // RPC. The in-process game server (not the real network) has no remote sender to describe.
 
 /// <summary>
-/// Passed to OnPhotonSerializeView, and to an RPC method whose last parameter asks for it.
+/// Passed to OnPhotonSerializeView.
 /// </summary>
 public struct PhotonMessageInfo
 {

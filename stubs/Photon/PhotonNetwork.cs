@@ -51,7 +51,6 @@ public static class PhotonNetwork
                 + PhotonServer.State);
             return false;
         }
-        PhotonServer.GameVersion = gameVersion;
         PhotonServer.State = PeerState.JoinedLobby;
         PhotonDispatch.Broadcast("OnJoinedLobby");
         return true;
@@ -79,9 +78,9 @@ public static class PhotonNetwork
 
     /// <summary>
     /// Creates a room and joins it as its master client (1 player). Every script gets
-    /// OnCreatedRoom, OnJoinedRoom and then OnReceivedRoomListUpdate. A name already taken sends
-    /// OnPhotonCreateRoomFailed instead; a null or empty name gets a generated one. The client must
-    /// be connected and outside any room, otherwise this logs an error and returns false.
+    /// OnJoinedRoom and then OnReceivedRoomListUpdate. A name already taken creates nothing; a null
+    /// or empty name gets a generated one. The client must be connected and outside any room,
+    /// otherwise this logs an error and returns false.
     /// </summary>
     public static bool CreateRoom(string roomName, bool isVisible, bool isOpen, int maxPlayers)
     {
@@ -95,14 +94,12 @@ public static class PhotonNetwork
         }
         if (PhotonServer.Find(roomName) != null)
         {
-            PhotonDispatch.Broadcast("OnPhotonCreateRoomFailed");
             return true;
         }
         Room created = new Room(roomName, maxPlayers, isOpen, isVisible, true);
         PhotonServer.Rooms.Add(created);
         PhotonServer.CurrentRoom = created;
         PhotonServer.State = PeerState.Joined;
-        PhotonDispatch.Broadcast("OnCreatedRoom");
         PhotonDispatch.Broadcast("OnJoinedRoom");
         PhotonServer.RoomListChanged();
         return true;

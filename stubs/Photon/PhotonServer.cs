@@ -11,7 +11,6 @@ internal static class PhotonServer
     internal static readonly List<Room> Rooms = new List<Room>();
     internal static PeerState State = PeerState.PeerCreated;
     internal static Room CurrentRoom;
-    internal static string GameVersion;
 
     /// <summary>True once the client has connected: only then does it hear from the server.</summary>
     internal static bool Connected
@@ -49,6 +48,5 @@ internal static class PhotonServer
         Rooms.Clear();
         State = PeerState.PeerCreated;
         CurrentRoom = null;
-        GameVersion = null;
     }
 }

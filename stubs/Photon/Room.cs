@@ -2,8 +2,8 @@
 // in-process game server (PhotonServer), not the real network.
 
 /// <summary>
-/// A room on the stand-in server. Its settable properties change the server's room at once, and
-/// a change the lobby can see sends OnReceivedRoomListUpdate.
+/// A room on the stand-in server. Closing it changes the server's room at once and sends
+/// OnReceivedRoomListUpdate.
 /// </summary>
 public class Room : RoomInfo
 {
@@ -25,34 +25,6 @@ public class Room : RoomInfo
             if (roomOpen != value)
             {
                 roomOpen = value;
-                PhotonServer.RoomListChanged();
-            }
-        }
-    }
-
-    /// <summary>Whether the lobby lists the room.</summary>
-    public new bool visible
-    {
-        get { return roomVisible; }
-        set
-        {
-            if (roomVisible != value)
-            {
-                roomVisible = value;
-                PhotonServer.RoomListChanged();
-            }
-        }
-    }
-
-    /// <summary>How many players the room takes; 0 means no limit.</summary>
-    public new int maxPlayers
-    {
-        get { return roomMaxPlayers; }
-        set
-        {
-            if (roomMaxPlayers != value)
-            {
-                roomMaxPlayers = value;
                 PhotonServer.RoomListChanged();
             }
         }

@@ -59,10 +59,4 @@ public class RoomInfo
     {
         get { return roomProperties; }
     }
-
-    public override string ToString()
-    {
-        return "Room '" + roomName + "' " + roomPlayerCount + "/" + roomMaxPlayers
-            + (roomOpen ? " open" : " closed") + (roomVisible ? " visible" : " invisible");
-    }
 }

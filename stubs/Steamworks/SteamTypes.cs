@@ -1,6 +1,6 @@
 // Stand-in for Steamworks.NET's handle and result types (SteamAPICall_t, SteamLeaderboard_t,
-// LeaderboardFindResult_t, LeaderboardScoreUploaded_t, ELeaderboardUploadScoreMethod): values of an
-// in-memory Steam service, not the real Steam client.
+// LeaderboardFindResult_t, ELeaderboardUploadScoreMethod): values of an in-memory Steam service,
+// not the real Steam client.
 
 namespace Steamworks
 {
@@ -16,11 +16,6 @@ namespace Steamworks
         {
             m_SteamAPICall = value;
         }
-
-        public override string ToString()
-        {
-            return m_SteamAPICall.ToString();
-        }
     }
 
     /// <summary>The handle of a leaderboard, from FindLeaderboard's result.</summary>
@@ -31,11 +26,6 @@ namespace Steamworks
         public SteamLeaderboard_t(ulong value)
         {
             m_SteamLeaderboard = value;
-        }
-
-        public override string ToString()
-        {
-            return m_SteamLeaderboard.ToString();
         }
     }
 
@@ -49,31 +39,10 @@ namespace Steamworks
         public byte m_bLeaderboardFound;
     }
 
-    /// <summary>The result of SteamUserStats.UploadLeaderboardScore.</summary>
-    public struct LeaderboardScoreUploaded_t
-    {
-        /// <summary>1 when the upload reached the board, 0 when not.</summary>
-        public byte m_bSuccess;
-
-        public SteamLeaderboard_t m_hSteamLeaderboard;
-
-        /// <summary>The score uploaded.</summary>
-        public int m_nScore;
-
-        /// <summary>1 when the board's stored score changed, 0 when not.</summary>
-        public byte m_bScoreChanged;
-    }
-
     /// <summary>How an uploaded score treats the one already on the board.</summary>
     public enum ELeaderboardUploadScoreMethod
     {
-        /// <summary>No method: nothing is stored.</summary>
-        k_ELeaderboardUploadScoreMethodNone = 0,
-
         /// <summary>The board keeps the better (higher) of the stored and uploaded scores.</summary>
-        k_ELeaderboardUploadScoreMethodKeepBest = 1,
-
-        /// <summary>The uploaded score always replaces the stored one.</summary>
-        k_ELeaderboardUploadScoreMethodForceUpdate = 2
+        k_ELeaderboardUploadScoreMethodKeepBest = 1
     }
 }

@@ -111,10 +111,9 @@ namespace Steamworks
         }
 
         /// <summary>
-        /// Uploads a score: KeepBest keeps the higher of the stored and uploaded scores,
-        /// ForceUpdate always stores the upload, None stores nothing. The score is stored at once;
-        /// the LeaderboardScoreUploaded_t arrives on the next SteamAPI.RunCallbacks. Score details
-        /// are accepted and not kept. An unknown board handle returns an invalid call.
+        /// Uploads a score with KeepBest, the method the game uses: the board keeps the higher of
+        /// the stored and uploaded scores, at once. Score details are accepted and not kept. An
+        /// unknown board handle returns an invalid call.
         /// </summary>
         public static SteamAPICall_t UploadLeaderboardScore(SteamLeaderboard_t hSteamLeaderboard, ELeaderboardUploadScoreMethod eLeaderboardUploadScoreMethod, int nScore, int[] pScoreDetails, int cScoreDetailsCount)
         {
@@ -124,26 +123,8 @@ namespace Steamworks
             {
                 return SteamAPICall_t.Invalid;
             }
-            LeaderboardScoreUploaded_t result = new LeaderboardScoreUploaded_t();
-            result.m_hSteamLeaderboard = hSteamLeaderboard;
-            result.m_nScore = nScore;
-            bool keep;
-            switch (eLeaderboardUploadScoreMethod)
+            if (!board.HasScore || nScore > board.Score)
             {
-                case ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest:
-                    keep = !board.HasScore || nScore > board.Score;
-                    break;
-                case ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodForceUpdate:
-                    keep = true;
-                    break;
-                default:
-                    SteamService.Print("leaderboard " + board.Name + " score " + nScore + " not kept, no upload method");
-                    return SteamService.Finish(result);
-            }
-            result.m_bSuccess = 1;
-            if (keep)
-            {
-                result.m_bScoreChanged = (byte) (!board.HasScore || board.Score != nScore ? 1 : 0);
                 board.HasScore = true;
                 board.Score = nScore;
                 SteamService.Print("leaderboard " + board.Name + " score " + nScore + " kept");
@@ -152,21 +133,7 @@ namespace Steamworks
             {
                 SteamService.Print("leaderboard " + board.Name + " score " + nScore + " not kept, best " + board.Score);
             }
-            return SteamService.Finish(result);
-        }
-
-        /// <summary>
-        /// Stand-in only, for the host and tests: the score stored on the named board, or null when
-        /// the board is absent or has no score.
-        /// </summary>
-        public static int? GetLeaderboardScore(string boardName)
-        {
-            Leaderboard board;
-            if (boardName == null || !SteamService.BoardsByName.TryGetValue(boardName, out board) || !board.HasScore)
-            {
-                return null;
-            }
-            return board.Score;
+            return SteamService.Finish(null);
         }
     }
 }

@@ -37,7 +37,6 @@ namespace UnityEngine
         {
             GameObject clone = new GameObject(original.name);
             clone.tag = original.tag;
-            clone.layer = original.layer;
             clone.active = original.active;
             map[original] = clone;
             map[original.transform] = clone.transform;
@@ -73,7 +72,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Engine components copy their state; scripts copy their public and [SerializeField]
+        /// Engine components copy their state; scripts copy their public
         /// fields, while other private fields keep their initialisers.
         /// </summary>
         private static void CopyFields(object from, object to, Type type, Dictionary<Object, Object> map)
@@ -99,7 +98,7 @@ namespace UnityEngine
                         object value = field.GetValue(from);
                         field.SetValue(to, value is Material ? new Material((Material)value) : Convert(value, field.FieldType, map, 0));
                     }
-                    else if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && Serializable(field.FieldType))
+                    else if (field.IsPublic && Serializable(field.FieldType))
                     {
                         field.SetValue(to, Convert(field.GetValue(from), field.FieldType, map, 0));
                     }

@@ -6,23 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
-    public enum Space
-    {
-        World,
-        Self
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
-
     /// <summary>Marks a method that PhotonView.RPC may call.</summary>
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RPCAttribute : Attribute
@@ -49,11 +32,6 @@ namespace UnityEngine
             set { owner.tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return owner.tag == tag;
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
@@ -73,31 +51,11 @@ namespace UnityEngine
         {
             return owner.GetComponentInChildren<T>();
         }
-
-        public void SendMessage(string methodName)
-        {
-            owner.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            owner.SendMessage(methodName, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.SendMessage(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabled && !ReferenceEquals(owner, null) && owner.activeInHierarchy; }
-        }
     }
 
     public class YieldInstruction
@@ -160,11 +118,6 @@ namespace UnityEngine
                 coroutines.Add(coroutine);
             }
             return coroutine;
-        }
-
-        public void StopAllCoroutines()
-        {
-            coroutines.Clear();
         }
     }
 }

@@ -38,12 +38,6 @@ namespace UnityEngine
             colors[propertyName] = value;
         }
 
-        public float GetFloat(string propertyName)
-        {
-            float value;
-            return floats.TryGetValue(propertyName, out value) ? value : 0f;
-        }
-
         public void SetFloat(string propertyName, float value)
         {
             floats[propertyName] = value;
@@ -155,87 +149,48 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Both kinds the game uses, SphereCollider and CharacterController, are spheres.</summary>
     public class Collider : Component
     {
         public bool enabled = true;
         public bool isTrigger;
+        public Vector3 center;
+        public float radius = 0.5f;
         internal readonly int uid = Engine.NextId();
 
-        internal virtual Vector3 WorldCenter
+        internal Vector3 WorldCenter
         {
-            get { return transform.position; }
+            get { return transform.TransformPoint(center); }
         }
 
-        internal virtual float WorldRadius
+        internal float WorldRadius
         {
-            get { return 0f; }
-        }
-
-        internal static float MaxScale(Transform transform)
-        {
-            Vector3 scale = transform.lossyScale;
-            return Mathf.Max(Mathf.Abs(scale.x), Mathf.Max(Mathf.Abs(scale.y), Mathf.Abs(scale.z)));
+            get
+            {
+                Vector3 scale = transform.lossyScale;
+                return radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Max(Mathf.Abs(scale.y), Mathf.Abs(scale.z)));
+            }
         }
     }
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
-        public float radius = 0.5f;
-
-        internal override Vector3 WorldCenter
-        {
-            get { return transform.TransformPoint(center); }
-        }
-
-        internal override float WorldRadius
-        {
-            get { return radius * MaxScale(transform); }
-        }
     }
 
     public enum CollisionFlags
     {
         None = 0,
-        Sides = 1,
-        Above = 2,
-        Below = 4
+        Sides = 1
     }
 
     public class ControllerColliderHit
     {
-        public CharacterController controller;
         public Collider collider;
-        public Vector3 point;
         public Vector3 normal;
-        public Vector3 moveDirection;
-
-        public GameObject gameObject
-        {
-            get { return collider.gameObject; }
-        }
-
-        public Transform transform
-        {
-            get { return collider.transform; }
-        }
     }
 
     public class CharacterController : Collider
     {
-        public Vector3 center;
-        public float radius = 0.5f;
-        public float height = 2f;
-
-        internal override Vector3 WorldCenter
-        {
-            get { return transform.TransformPoint(center); }
-        }
-
-        internal override float WorldRadius
-        {
-            get { return radius * MaxScale(transform); }
-        }
 
         /// <summary>
         /// Moves by motion, then stops short of each solid collider it overlaps and reports it with

@@ -461,11 +461,8 @@ namespace UnityEngine
                     mover.transform.position += normal * depth;
                     flags = CollisionFlags.Sides;
                     ControllerColliderHit hit = new ControllerColliderHit();
-                    hit.controller = mover;
                     hit.collider = other;
                     hit.normal = normal;
-                    hit.point = other.WorldCenter + normal * other.WorldRadius;
-                    hit.moveDirection = motion.normalized;
                     foreach (MonoBehaviour script in mover.gameObject.GetComponents<MonoBehaviour>())
                     {
                         Send(script, "OnControllerColliderHit", hit);

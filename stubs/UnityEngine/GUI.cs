@@ -5,10 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class GUILayoutOption
-    {
-    }
-
     public static class GUI
     {
         private static List<string> labels = new List<string>();
@@ -83,7 +79,7 @@ namespace UnityEngine
 
     public static class GUILayout
     {
-        public static void Label(string text, params GUILayoutOption[] options)
+        public static void Label(string text)
         {
             GUI.Label(new Rect(), text);
         }

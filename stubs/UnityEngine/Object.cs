@@ -87,16 +87,6 @@ namespace UnityEngine
             return Clone(original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Clone(original, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Clone(original, position, rotation);
-        }
-
         private static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (IsNull(original))

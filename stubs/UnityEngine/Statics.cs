@@ -40,7 +40,6 @@ namespace UnityEngine
                 Resolution resolution = new Resolution();
                 resolution.width = width;
                 resolution.height = height;
-                resolution.refreshRate = 60;
                 return resolution;
             }
         }
@@ -101,11 +100,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Console.WriteLine(message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine("Warning: " + message);
         }
 
         public static void LogError(object message)

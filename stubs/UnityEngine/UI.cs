@@ -36,11 +36,10 @@ namespace UnityEngine.EventSystems
     public class EventSystem : Behaviour
     {
         public GameObject firstSelectedGameObject;
-        public GameObject currentSelectedGameObject { get; private set; }
 
+        /// <summary>Nothing here reads the selection, so it is not kept.</summary>
         public void SetSelectedGameObject(GameObject selected)
         {
-            currentSelectedGameObject = selected;
         }
     }
 }

@@ -5,20 +5,12 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static int currentSeed = Environment.TickCount;
-        private static System.Random generator = new System.Random(currentSeed);
+        private static System.Random generator = new System.Random(Environment.TickCount);
 
         // Restarts the sequence; the same seed always gives the same sequence.
         public static void InitState(int seed)
         {
-            currentSeed = seed;
             generator = new System.Random(seed);
-        }
-
-        public static int seed
-        {
-            get { return currentSeed; }
-            set { InitState(value); }
         }
 
         // A float in [0, 1], both ends included.
