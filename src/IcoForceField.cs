@@ -12,7 +12,8 @@ public class IcoForceField : MonoBehaviour {
 
     private Vector3 closedScale;
     private Vector3 targetScale;
-    private bool closed;
+    // Set while closed: the player held inside the shell.
+    private GameObject player;
 
     // Starts open, before any level script can call in.
     private void Awake () {
@@ -24,7 +25,6 @@ public class IcoForceField : MonoBehaviour {
 
     private void Update () {
         transform.localScale = Vector3.Lerp(transform.localScale, targetScale, easing * Time.deltaTime);
-        GameObject player = closed ? GameObject.Find("Player") : null;
         if (player == null)
             return;
         float radius = transform.localScale.x * 0.5f;
@@ -35,13 +35,13 @@ public class IcoForceField : MonoBehaviour {
 
     public void Collapse() {
         targetScale = closedScale;
-        closed = true;
+        player = GameObject.Find("Player");
         SetVisible(true);
     }
 
     public void Expand() {
         targetScale = closedScale * expansion;
-        closed = false;
+        player = null;
         SetVisible(false);
     }
 
