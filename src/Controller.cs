@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The player (tag and name "Player"). It steers, throttles and moves only while Library.active
 /// and Library.action; once destroyed it stays down for Library.TIMEOUT seconds of unpaused time,
-/// and for good once a level's last life is lost.
+/// and for good once a level's last life is lost; in the arena it comes back with a full hull.
 /// </summary>
 public class Controller : MonoBehaviour {
 
@@ -67,11 +67,14 @@ public class Controller : MonoBehaviour {
 
     private void Update () {
         // The hit that takes a level's last life leaves lifes at 0 for the game-over menu; the arena
-        // counts no lives, so there lifes only goes below 0.
-        if (!Library.active && Library.action && Library.lifes != 0) {
+        // (Library.network) counts no lives and has no level script, so there control always comes
+        // back, with the hull restored.
+        if (!Library.active && Library.action && (Library.network || Library.lifes != 0)) {
             timeout -= Time.deltaTime;
             if (timeout <= 0) {
                 timeout = 0;
+                if (Library.network)
+                    ResetHP();
                 Library.active = true;
             }
         }

@@ -8,6 +8,7 @@ public class MainMenuController : MonoBehaviour
         // Frees the cursor and resets session state each time the main menu loads.
         Screen.lockCursor = false;
         Library.network = false;
+        Library.action = true;
         PhotonNetwork.Disconnect();
         Library.globalScore = 0;
         Library.progress = 0;

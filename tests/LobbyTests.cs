@@ -74,6 +74,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ArenaAfterALevelFliesAndRespawnsWithAFullHullWhateverLivesTheLevelLeft()
+        {
+            using (var h = new Harness("01_Arcade_01_01"))
+            {
+                h.Run("frames 2\ncall Player Damage 100\nframes 720\ncall Player Damage 100\nframes 720");
+                h.Run("key Escape 1\nframes 1\nkey Escape 0\nframes 1\nclick \"Return To Main Menu\"\nframes 1\nclick Confirm\nframes 3");
+                h.Run("click \"Play Online\"\nframes 2\nclick \"Death Match\"\nframes 3");
+                ToArena(h);
+                h.Run("key W 1\nframes 60\nkey W 0");
+                Assert.Contains("player: hp 100/100 speed 25", h.Show());
+
+                h.Run("call Player Damage 100\nframes 720\ncall Player Damage 5\nframes 1");
+                string shown = h.Show();
+                Assert.Contains("scene 04_Arena", shown);
+                Assert.Contains("player: hp 95/100", shown);
+                Assert.Contains("lives 0 deaths 3", shown);
+            }
+        }
+
+        [Fact]
         public void JoiningAnotherPlayersRoomWaitsForItsMaster()
         {
             using (var h = new Harness(Lobby))
