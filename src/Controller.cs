@@ -67,14 +67,13 @@ public class Controller : MonoBehaviour {
 
     private void Update () {
         // The hit that takes a level's last life leaves lifes at 0 for the game-over menu; the arena
-        // (Library.network) counts no lives and has no level script, so there control always comes
-        // back, with the hull restored.
+        // (Library.network) counts no lives, so there control always comes back. The hull is
+        // restored here too: the arena has no level script to do it.
         if (!Library.active && Library.action && (Library.network || Library.lifes != 0)) {
             timeout -= Time.deltaTime;
             if (timeout <= 0) {
                 timeout = 0;
-                if (Library.network)
-                    ResetHP();
+                ResetHP();
                 Library.active = true;
             }
         }
