@@ -251,9 +251,8 @@ namespace GameHost
         }
 
         /// <summary>
-        /// A beacon with a marker, its trigger and particles, and the marker colours Activate restores
-        /// (BeaconFactory and BeaconTarget keep none). A BeaconFactory does not hide itself, so it
-        /// waits inactive.
+        /// A beacon with a marker, its trigger and particles. A BeaconFactory does not hide itself, so
+        /// it waits inactive, and keeps no marker colours, so the scene holds those Activate restores.
         /// </summary>
         private static Beacon MakeBeacon(Stop stop, string name, HeadingMarker heading)
         {
@@ -268,6 +267,8 @@ namespace GameHost
                 factory.botNames = stop.factory;
                 factory.botInstances = 2;
                 factory.distance = 100;
+                factory.originalColor = new Color[] { marker.material.GetColor("_Color") };
+                factory.originalEmissive = new Color[] { marker.material.GetColor("_Emission") };
                 go.SetActive(false);
                 beacon = factory;
             }
@@ -280,8 +281,6 @@ namespace GameHost
                 beacon = go.AddComponent<BeaconNavigation>();
             }
             beacon.markers = new GameObject[] { marker.gameObject };
-            beacon.originalColor = new Color[] { marker.material.GetColor("_Color") };
-            beacon.originalEmissive = new Color[] { marker.material.GetColor("_Emission") };
             beacon.heading = heading;
             beacon.progress = stop.waves != null;
             return beacon;

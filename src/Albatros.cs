@@ -34,6 +34,7 @@ public class Albatros : Bot
                 candidateTarget = UnityEngine.Random.onUnitSphere * targetDistance;
                 retargetReset = 5f;
             }
+            retargetReset -= Time.deltaTime;
             Chase();
         }
     }

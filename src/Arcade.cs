@@ -138,11 +138,11 @@ public class Arcade : MonoBehaviour
             Library.deaths = 0;
         }
 
-        // briefings stays null when level is below 0 or the locale is neither EN nor ES. Update
-        // checks level >= 0 before it indexes briefings.
+        // briefings stays null when level is below 0, and every locale but ES reads the English
+        // ones. Update checks level >= 0 before it indexes briefings.
         if (level >= 0)
         {
-            if (Library.locale == Library.Locale.EN)
+            if (Library.locale != Library.Locale.ES)
             {
                 briefings = Briefings.BRIEFINGS_EN[campaign][level];
             }
@@ -253,7 +253,7 @@ public class Arcade : MonoBehaviour
             // frames, but FormatGlobalScore keeps being called to animate the count.
             if (lastProgress == gauntlets.Length && !CheckBotsWave())
             {
-                if (Library.lifes == 3 && !achievementsUnlocked)
+                if (Library.lifes == 3 && !achievementsUnlocked && level >= 0)
                 {
                     AchievementManager.UnlockAchievement(levelAchievements[campaign][level]);
                 }

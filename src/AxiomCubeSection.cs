@@ -11,7 +11,7 @@ public class AxiomCubeSection : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        originalDisplacement = transform.position - controller.transform.position;
+        originalDisplacement = Quaternion.Inverse(transform.parent.rotation) * (transform.position - controller.transform.position);
         displacement = originalDisplacement;
 	}
 	

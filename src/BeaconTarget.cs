@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BeaconTarget : Beacon {
 	private void Start () {
-		gameObject.SetActive(false);
+		base.Start();
 	}
 	public void Update () {
 		base.Update();

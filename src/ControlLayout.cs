@@ -134,9 +134,11 @@ public class ControlLayout : MonoBehaviour
             BinaryFormatter bf = new BinaryFormatter();
             // Without the binder the file could name any loadable type to be constructed.
             bf.Binder = new Options.OptionsBinder();
-            FileStream file = File.Open(LayoutPath(name), FileMode.Open);
-            Command[] saved = (Command[])bf.Deserialize(file);
-            file.Close();
+            Command[] saved;
+            using (FileStream file = File.Open(LayoutPath(name), FileMode.Open))
+            {
+                saved = (Command[])bf.Deserialize(file);
+            }
 
             ControlLayout loaded = new ControlLayout();
             loaded.commands = saved;

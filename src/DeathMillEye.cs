@@ -106,7 +106,7 @@ public class DeathMillEye : Bot {
 		// not keep resetting it.
 		if(!fire1){
 			fire1 = true;
-			fire1Timer = fire2Rate*fireDelay;
+			fire1Timer = fire1Rate*fireDelay;
 		}
 	}
 

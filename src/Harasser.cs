@@ -40,7 +40,7 @@ public class Harasser : Bot {
 				}
 			}else{
 				engaging = false;
-				heading = transform.forward*100;
+				heading = transform.position+transform.forward*100;
 				if(speed > 0){
 					speed -= acceleration*Time.deltaTime;
 				}

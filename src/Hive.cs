@@ -58,7 +58,6 @@ public class Hive : Bot {
                     nodes.Add((GameObject)Instantiate(Resources.Load("AmmoNetNode"),transform.position,Random.rotation));
                 }
             }
-            Drift();
             if(shakeforce>0){
                 Shake();
                 speed = normalSpeed*2;

@@ -15,7 +15,7 @@ public class Intro : MonoBehaviour {
 	private bool loaded = true;
 
 	void Start() {
-		if(Library.locale == Library.Locale.EN) {
+		if(Library.locale != Library.Locale.ES) {
 			intro = Briefings.INTRO_EN[campaign];
 		} else if(Library.locale == Library.Locale.ES) {
 			intro = Briefings.INTRO_ES[campaign];

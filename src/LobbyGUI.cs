@@ -128,7 +128,7 @@ public class LobbyGUI : Photon.MonoBehaviour {
 		RoomInfo[] available = PhotonNetwork.GetRoomList();
 		foreach (RoomInfo ri in available){
 			//check if room is available and matches gametype
-			if (ri.open && ri.visible && ri.customProperties["Game Type"] == (object) Library.gamemode){
+			if (ri.open && ri.visible && object.Equals(ri.customProperties["Game Type"], Library.gamemode)){
 				//if it's found, check it
 				if (rooms.ContainsKey(ri.name)){
 					((RoomButton) rooms[ri.name]).check = true;

@@ -47,6 +47,9 @@ public class MIRVBay : Weapon
 
 	void Update()
 	{
+		// Start has destroyed this bay on a ship not flown here, but Update still runs this frame.
+		if(controller.controller == null)
+			return;
 		// Destroyed targets compare equal to null in Unity and are pruned here, before they are
 		// indexed below.
 		for(int i = 0; i < targets.Count; )

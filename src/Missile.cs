@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Homing missile. Only the instance with original set steers, expires and damages ships. Other
-/// copies only show the blast when Die arrives.
+/// Homing missile. Only the instance with original set steers, expires and damages bots and ships.
+/// Other copies only show the blast when Die arrives.
 /// </summary>
 public class Missile : MonoBehaviour {
 
@@ -25,7 +25,7 @@ public class Missile : MonoBehaviour {
 	void Start () {
         // The heading starts 100 units ahead and is then pulled toward the target each frame, so
         // the missile turns gradually instead of snapping.
-        heading = transform.forward * 100;
+        heading = transform.position + transform.forward * 100;
         if (crosshair != null)
             crosshair.transform.SetParent(null);
 	}
@@ -95,7 +95,7 @@ public class Missile : MonoBehaviour {
 
     void OnTriggerEnter(Collider collider) {
 
-        if (collider.tag == "Bot" && collider.GetComponent<Bot>().id != id)
+        if (collider.tag == "Bot" && original && collider.GetComponent<Bot>().id != id)
         {
             bool ok = collider.GetComponent<Bot>().Damage(damage);
             
@@ -105,9 +105,12 @@ public class Missile : MonoBehaviour {
                 Die();
         }
         else if (collider.tag == "Avatar" && original && collider.GetComponent<ShipController>().id != id) {
-            // Damage goes through a buffered RPC so every client applies it, and the id tells the
-            // ship who fired.
-            collider.GetComponent<ShipController>().photonView.RPC("Damage", PhotonTargets.AllBuffered, damage, id);
+            // Networked, damage goes through a buffered RPC so every client applies it; offline the
+            // ship is damaged directly. The id tells the ship who fired.
+            if (Library.network)
+                collider.GetComponent<ShipController>().photonView.RPC("Damage", PhotonTargets.AllBuffered, damage, id);
+            else
+                collider.GetComponent<ShipController>().Damage(damage, id);
 
             if (Library.network)
                 pView.RPC("Die", PhotonTargets.AllBuffered);

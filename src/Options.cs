@@ -49,9 +49,10 @@ public class Options
             BinaryFormatter bf = new BinaryFormatter();
             // Without the binder the file could name any loadable type to be constructed.
             bf.Binder = new OptionsBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/Options.vbo", FileMode.Open);
-            Options options = (Options)bf.Deserialize(file);
-            file.Close();
+            Options options;
+            using (FileStream file = File.Open(Application.persistentDataPath + "/Options.vbo", FileMode.Open)) {
+                options = (Options)bf.Deserialize(file);
+            }
 
             ControlLayout layout = new ControlLayout();
             layout.commands = options.commands;

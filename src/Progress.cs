@@ -39,9 +39,10 @@ public class Progress
             BinaryFormatter bf = new BinaryFormatter();
             // Without the binder the file could name any loadable type to be constructed.
             bf.Binder = new Options.OptionsBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/Progress.vbo", FileMode.Open);
-            Progress progress = (Progress)bf.Deserialize(file);
-            file.Close();
+            Progress progress;
+            using (FileStream file = File.Open(Application.persistentDataPath + "/Progress.vbo", FileMode.Open)) {
+                progress = (Progress)bf.Deserialize(file);
+            }
 
             Library.arcadeProgress = progress.arcadeProgress;
             Library.challengeProgress = progress.challengeProgress;

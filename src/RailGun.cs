@@ -61,6 +61,9 @@ public class RailGun : Weapon {
 	
 	// Update is called once per frame
 	void Update () {
+        // Start has destroyed this weapon on a ship not flown here, but Update still runs this frame.
+        if (controller.controller == null)
+            return;
         cannon.transform.localRotation = Quaternion.Lerp(cannon.transform.localRotation, Quaternion.identity, 0.1f);
         if (target == null)
             target = Instantiate(Resources.Load("EffectTarget")) as GameObject;

@@ -19,6 +19,11 @@ public class SelectionGoToGame : MonoBehaviour {
 
     public SelectionScreen camera;
     public GameObject overlay;
+    /// <summary>
+    /// Accept counts once per press: it must be released first, also when the screen opens with it
+    /// held.
+    /// </summary>
+    private bool acceptAxisInUse = true;
 
 	// Use this for initialization
 	void Start () {
@@ -73,12 +78,13 @@ public class SelectionGoToGame : MonoBehaviour {
             }
 
 
-            if (Input.GetAxis("Accept") > 0) Activate();
+            if (Input.GetAxis("Accept") > 0 && !acceptAxisInUse) Activate();
             COUNTDOWN -= Time.deltaTime;
         }
         else {
             text.color = Color.white;
         }
+        acceptAxisInUse = Input.GetAxis("Accept") > 0;
 	}
 
     private void OnMouseDown() {

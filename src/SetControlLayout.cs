@@ -271,6 +271,7 @@ public class SetControlLayout : MonoBehaviour
     public void SetLayout(ControlLayout layout, bool mouse, bool custom)
     {
         ControlLayout.layout = layout;
+        mouseCommands = mouse;
         if (mouse)
         {
             Library.control = 0;

@@ -16,6 +16,11 @@ public class ShipGallery : MonoBehaviour
 
     public SelectionScreen camera;
     public GameObject overlay;
+    /// <summary>
+    /// Accept counts once per press: it must be released first, also when the screen opens with it
+    /// held, so focus moving to the back entry after a purchase does not leave the screen.
+    /// </summary>
+    private bool acceptAxisInUse = true;
 
     private bool zoomIn;
     private bool zoomOut;
@@ -112,7 +117,7 @@ public class ShipGallery : MonoBehaviour
                 camera.SetCandidatePos(new Vector3(Library.ship * 100, 1, -10));
                 COUNTDOWN = 0.5f;
             }
-            if (Input.GetAxis("Accept") > 0)
+            if (Input.GetAxis("Accept") > 0 && !acceptAxisInUse)
             {
                 Activate();
             }
@@ -123,6 +128,7 @@ public class ShipGallery : MonoBehaviour
         {
             text.color = Color.white;
         }
+        acceptAxisInUse = Input.GetAxis("Accept") > 0;
         if (zoomIn)
         {
             // Zoom moves 10 units per second and stops about 10 units either side of the stored z.

@@ -49,7 +49,7 @@ public class Torpedo : Photon.MonoBehaviour {
                     Destroy(gameObject);
             }
 
-            for (int i = 0; i < targets.Count; i++)
+            for (int i = targets.Count - 1; i >= 0; i--)
             {
                 if (targets[i] == null)
                     targets.RemoveAt(i);

@@ -82,7 +82,12 @@ public class TorpedoBay : Weapon {
             {
                 // A new launch removes the torpedo previously fired from this bay.
                 if (torpedo != null)
-                    Destroy(torpedo.gameObject);
+                {
+                    if (Library.network)
+                        PhotonNetwork.Destroy(torpedo.gameObject);
+                    else
+                        Destroy(torpedo.gameObject);
+                }
 
                 charging = false;
 

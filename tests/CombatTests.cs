@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -114,6 +115,37 @@ namespace Game.Tests
                 Player.speed = proof == "speed" ? 20 : 0;
                 string shown = Play(h, "frames " + frames);
                 Assert.True(proof == "hp" ? Player.hp < 100 : proof == "speed" ? Player.speed < 19 : Count(shown, proof) > 0, shown);
+            }
+        }
+
+        [Fact]
+        public void AlbatrosTakesANewPointRoundThePlayerEveryFiveSeconds()
+        {
+            using (Harness h = Fight())
+            {
+                Albatros albatros = Spawn("BotAlbatros", 0, 600).GetComponent<Albatros>();
+                FieldInfo point = typeof(Albatros).GetField("candidateTarget", BindingFlags.Instance | BindingFlags.NonPublic);
+                h.Run("frames 2");
+                object first = point.GetValue(albatros);
+                h.Run("frames 280");
+                Assert.Equal(first, point.GetValue(albatros));
+                h.Run("frames 30");
+                Assert.NotEqual(first, point.GetValue(albatros));
+            }
+        }
+
+        /// <summary>Another player's ship as this client holds it: its weapons go, without an error.</summary>
+        [Theory]
+        [InlineData(PlayerShip.Aries)]
+        [InlineData(PlayerShip.Gemini)]
+        public void WeaponsOfAShipNotFlownHereGoQuietly(PlayerShip ship)
+        {
+            using (Harness h = Fight((int)ship))
+            {
+                GameObject other = (GameObject)Object.Instantiate(Player.ships[(int)ship]);
+                other.GetComponent<ShipController>().controller = null;
+                h.Run("frames 2");
+                Assert.Null(other.GetComponentInChildren<Weapon>());
             }
         }
 
@@ -319,7 +351,7 @@ namespace Game.Tests
                 mill.timer = 15;
                 Assert.Equal(1, Count(Play(h, "frames 1"), "EffectWarning"));
                 mill.attack = 2;
-                Assert.True(Count(Play(h, "frames 40"), "AmmoFireworks") > 0);
+                Assert.True(Count(Play(h, "frames 125"), "AmmoFireworks") > 0);
 
                 foreach (DeathMillEye eye in new[] { mill.eye1, mill.eye2, mill.eye3, mill.eye4, mill.eye5, mill.eye6 })
                 {

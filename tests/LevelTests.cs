@@ -307,6 +307,20 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void ALevelWithANegativeIndexTalliesWithoutALevelAchievement()
+        {
+            using (Harness h = new Harness("01_Arcade_01_01"))
+            {
+                Object.FindObjectOfType<Arcade>().level = -1;
+                h.Run("frames 2");
+                Clear(h, "Beacon 1", "Beacon 2");
+                string output = h.Run("frames 2");
+                Assert.Contains("text Global Score: \"Score: ", h.Show());
+                Assert.DoesNotContain("achievement ARCADE_1_1 set", output);
+            }
+        }
+
         [Theory]
         [InlineData("01_Arcade_01_04", "ARCADE_1_4", "ARCADE_1", "Symmetry 501", "01_Arcade_01_BOSS")]
         [InlineData("01_Arcade_02_05", "ARCADE_2_5", "ARCADE_2", "Entropy 502", "01_Arcade_02_BOSS")]
@@ -464,6 +478,19 @@ namespace Game.Tests
                 Assert.Equal("01_Arcade_01_00", Application.loadedLevelName);
                 h.Run("key Return 1\nframes 1\nkey Return 0");
                 Assert.Equal("01_Arcade_01_01", Application.loadedLevelName);
+            }
+        }
+
+        [Fact]
+        public void IntroAndBriefingsOfALocaleWithoutTextsOfItsOwnAreTheEnglishOnes()
+        {
+            using (Harness h = new Harness("01_Arcade_01_00"))
+            {
+                Library.locale = Library.Locale.RU;
+                h.Run("frames 1");
+                Assert.Equal(Briefings.INTRO_EN[0][0].Substring(0, 1), GameObject.Find("Intro Text").GetComponent<TextMesh>().text);
+                Application.LoadLevel("01_Arcade_01_01");
+                Assert.Contains(Briefing(0, 0, 0), Show(h, "frames 40"));
             }
         }
 

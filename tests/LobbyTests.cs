@@ -177,6 +177,13 @@ namespace Game.Tests
                 shot.GetComponent<PhotonView>().RPC("SetID", PhotonTargets.AllBuffered, 2);
                 h.Run("frames 1");
                 Assert.Contains("player: hp 95/100", h.Show());
+
+                // A copy of another player's missile leaves the bot it passes to its owner's copy.
+                Bot bot = GameHost.Build.Obj("Target", null, new Vector3(0, 0, 150), "Bot").AddComponent<Bot>();
+                bot.gameObject.AddComponent<SphereCollider>().radius = 2;
+                PhotonNetwork.Instantiate("AmmoMIRV", new Vector3(0, 0, 150), Quaternion.identity, 0).GetComponent<PhotonView>().RPC("SetID", PhotonTargets.AllBuffered, 2);
+                h.Run("frames 1");
+                Assert.Equal(100, bot.hp);
             }
         }
     }

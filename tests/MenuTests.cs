@@ -185,6 +185,10 @@ namespace Game.Tests
                 Assert.Equal(Library.GAMEPAD, Library.control);
                 Assert.All(UnityEngine.Object.FindObjectsOfType<Button>(), b => Assert.False(b.enabled));
 
+                h.Run("call SetControlLayout SetLayout \"Custom Gamepad\" false true\ncall SetControlLayout RequestChange 0\nframes 31\nkey F 1\nframes 1\nkey F 0");
+                Assert.Equal("Custom Gamepad", ControlLayout.layout.name);
+                Assert.Equal("F", ControlLayout.layout.Get("Fire1", 0));
+
                 h.Run("call SetControlLayout ChangeLayout \"Custom Mouse & KB\"\ncall SetControlLayout BackToMainMenu\nframes 2");
                 Assert.Equal(Library.MOUSE, Library.control);
                 Assert.Equal("00_MainMenu", Application.loadedLevelName);

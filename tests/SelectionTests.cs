@@ -67,6 +67,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HeldAcceptActsOnceOnGoAndDoesNotLeaveTheGalleryItOpened()
+        {
+            const string Accept = "axis Accept 1\nframes 6\naxis Accept 0\nframes 1";
+            using (Harness h = new Harness("00_MainMenu"))
+            {
+                h.Run("frames 2\nclick \"Single Player\"\nframes 40\nclick \"Arcade Mode\"\nframes 40\nclick \"Symmetry 401\"\nframes 2\n" + Accept);
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(h.Show(), "text GUILoadingScreen"));
+            }
+            using (Harness h = new Harness("00_MainMenu"))
+            {
+                string down = "key DownArrow 1\nframes 1\nkey DownArrow 0\nframes 20\n";
+                h.Run("frames 2\n" + down + down + down + down + Accept);
+                Assert.Equal("00_ShipGallery", Application.loadedLevelName);
+            }
+        }
+
+        [Fact]
         public void UnlockSpendsPointsAndRestartKeepsThem()
         {
             string folder = SavedPoints(110000);
