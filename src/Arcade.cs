@@ -146,7 +146,7 @@ public class Arcade : MonoBehaviour
             {
                 briefings = Briefings.BRIEFINGS_EN[campaign][level];
             }
-            else if (Library.locale == Library.Locale.ES)
+            else
             {
                 briefings = Briefings.BRIEFINGS_ES[campaign][level];
             }

@@ -17,7 +17,7 @@ public class Intro : MonoBehaviour {
 	void Start() {
 		if(Library.locale != Library.Locale.ES) {
 			intro = Briefings.INTRO_EN[campaign];
-		} else if(Library.locale == Library.Locale.ES) {
+		} else {
 			intro = Briefings.INTRO_ES[campaign];
 		}
 	}
